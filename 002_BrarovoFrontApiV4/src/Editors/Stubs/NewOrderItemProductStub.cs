@@ -1,0 +1,18 @@
+using System;
+using Brarovo.Front.Api.V4.Data.Common;
+using Brarovo.Front.Api.V4.Data.Orders;
+
+namespace Brarovo.Front.Api.V4.Editors.Stubs
+{
+    /// <summary>
+    /// Stub for an order item product not yet saved, identified by the session and action numbers
+    /// that created it.
+    /// </summary>
+    [Serializable]
+    public sealed class NewOrderItemProductStub : NewEntityStub, INewOrderItemProductStub
+    {
+        public NewOrderItemProductStub(int sessionNumber, int actionNumber) : base(sessionNumber, actionNumber)
+        {
+        }
+    }
+}

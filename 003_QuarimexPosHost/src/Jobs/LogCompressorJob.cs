@@ -1,0 +1,26 @@
+using iikoNet.Common.Hibernate;
+using iikoNet.Common.Hibernate.PeriodicalTasks;
+using iikoNet.Common.Logging.Log4Net;
+using Quartz;
+
+namespace Quarimex.Pos.Host.Jobs
+{
+    /// <summary>
+    ///     Сжимает старые логи
+    /// </summary>
+    public sealed class LogCompressorJob : BaseJob
+    {
+        /// <summary>
+        ///     Метод, предназначенный для переопределения наследниками.
+        ///     Тут происходят бизнес операции задачи.
+        /// </summary>
+        /// <param name="context"></param>
+        /// <param name="exceptionHandler">Обработчик исключения</param>
+        protected override void ExecuteInternal(IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        {
+            // Takes no input from the job context; which logs count as old is decided by
+            // LogsCompressor.
+            LogsCompressor.CompressLogs();
+        }
+    }
+}

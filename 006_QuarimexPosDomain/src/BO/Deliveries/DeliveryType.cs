@@ -1,0 +1,11 @@
+namespace Quarimex.Pos.Domain.BO.Deliveries
+{
+	/// <summary>
+	/// Order fulfilment: delivered to the guest or picked up.
+	/// </summary>
+	public enum DeliveryType
+	{
+		Delivery,
+		SelfPickup
+	}
+}
