@@ -1,0 +1,10 @@
+namespace Brarovo.Framework.Common
+{
+    public static class StringExtensions
+    {
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+    }
+}
