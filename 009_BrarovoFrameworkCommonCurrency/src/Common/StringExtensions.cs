@@ -6,5 +6,10 @@ namespace Brarovo.Framework.Common
         {
             return string.IsNullOrEmpty(value);
         }
+
+        public static bool IsNullOrWhiteSpace(this string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
     }
 }

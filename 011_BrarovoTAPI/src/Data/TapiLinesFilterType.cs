@@ -1,0 +1,8 @@
+namespace Brarovo.Data
+{
+    public enum TapiLinesFilterType
+    {
+        REGEX,
+        HARDCODE
+    }
+}
