@@ -1,0 +1,12 @@
+namespace Quarimex.Server.Contracts
+{
+	/// <summary>
+	/// Статус ответа главного сервера.
+	/// </summary>
+	public enum ResponseStatus
+	{
+		Success,
+		Failed,
+		Maintenance
+	}
+}

@@ -1,0 +1,17 @@
+namespace Quarimex.Server.Contracts.Data.Synchronize.Counters
+{
+	/// <summary>
+	/// Период счётчика; те же значения, что у периода счётчика на POS.
+	/// </summary>
+	public enum CounterPeriod
+	{
+		AllTime,
+		Day,
+		Week,
+		Month,
+		Quarter,
+		Year,
+		WeekBegin,
+		MonthBegin
+	}
+}
