@@ -1,0 +1,7 @@
+namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules
+{
+    internal interface INumberedUpgradeRule : IUpgradeRule
+    {
+        int Number { get; }
+    }
+}

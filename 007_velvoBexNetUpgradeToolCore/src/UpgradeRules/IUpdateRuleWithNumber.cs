@@ -1,0 +1,6 @@
+namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules
+{
+    internal interface IUpdateRuleWithNumber : IUpdateRule, INumberedUpgradeRule
+    {
+    }
+}
