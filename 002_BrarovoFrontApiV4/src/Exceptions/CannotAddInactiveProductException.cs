@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Security.Permissions;
 using Brarovo.Front.Api.V4.Data.Assortment;
 
 namespace Brarovo.Front.Api.V4.Exceptions
@@ -24,11 +25,16 @@ namespace Brarovo.Front.Api.V4.Exceptions
             this.product = product;
         }
 
-        /// <summary>
-        /// After deserialization the product field stays null, so Product returns null.
-        /// </summary>
         private CannotAddInactiveProductException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            product = (IProduct)info.GetValue("Product", typeof(IProduct));
+        }
+
+        [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Product", product);
         }
 
         /// <summary>

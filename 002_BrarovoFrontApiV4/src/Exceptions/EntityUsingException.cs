@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Security.Permissions;
 
 namespace Brarovo.Front.Api.V4.Exceptions
 {
@@ -33,12 +34,16 @@ namespace Brarovo.Front.Api.V4.Exceptions
             this.entityId = entityId;
         }
 
-        /// <summary>
-        /// The entity id is not restored on deserialization, so EntityId reads as Guid.Empty
-        /// afterwards.
-        /// </summary>
         protected EntityUsingException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            entityId = (Guid)info.GetValue("EntityId", typeof(Guid));
+        }
+
+        [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("EntityId", entityId);
         }
 
         /// <summary>

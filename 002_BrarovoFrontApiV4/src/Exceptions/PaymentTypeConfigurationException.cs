@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Security.Permissions;
 
 namespace Brarovo.Front.Api.V4.Exceptions
 {
@@ -21,12 +22,16 @@ namespace Brarovo.Front.Api.V4.Exceptions
             this.paymentTypeId = paymentTypeId;
         }
 
-        /// <summary>
-        /// The payment type id is not restored on deserialization and reads as Guid.Empty
-        /// afterwards.
-        /// </summary>
         private PaymentTypeConfigurationException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            paymentTypeId = (Guid)info.GetValue("PaymentTypeId", typeof(Guid));
+        }
+
+        [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("PaymentTypeId", paymentTypeId);
         }
 
         /// <summary>

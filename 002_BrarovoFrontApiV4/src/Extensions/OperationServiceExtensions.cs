@@ -34,7 +34,7 @@ namespace Brarovo.Front.Api.V4.Extensions
             var editSession = operationService.CreateEditSession();
             // The edit session returns a stub, not the reserve itself. The real reserve exists
             // only after SubmitChanges, which is why it is looked up in the submit result.
-            var newReserveStub = editSession.CreateReserve(estimatedStartTime, client.ToEntityStub(), table);
+            var newReserveStub = editSession.CreateReserve(estimatedStartTime, client.ToEntityStub(), new List<ITable> { table });
             var submitResult = operationService.SubmitChanges(credentials, editSession);
             // Get resolves the stub against this submit's result. It can only be called after
             // SubmitChanges has returned.
@@ -53,7 +53,7 @@ namespace Brarovo.Front.Api.V4.Extensions
             ICredentials credentials)
         {
             var editSession = operationService.CreateEditSession();
-            var newReserveStub = editSession.CreateBanquet(estimatedStartTime, client.ToEntityStub(), table);
+            var newReserveStub = editSession.CreateBanquet(estimatedStartTime, client.ToEntityStub(), new List<ITable> { table });
             var submitResult = operationService.SubmitChanges(credentials, editSession);
             return submitResult.Get(newReserveStub);
         }
@@ -65,7 +65,7 @@ namespace Brarovo.Front.Api.V4.Extensions
             ICredentials credentials)
         {
             var editSession = operationService.CreateEditSession();
-            editSession.ChangeReserveTable(table, reserve.ToEntityStub());
+            editSession.ChangeReserveTables(new List<ITable> { table }, reserve.ToEntityStub());
             operationService.SubmitChanges(credentials, editSession);
         }
 

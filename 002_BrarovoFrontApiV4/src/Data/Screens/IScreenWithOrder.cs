@@ -6,7 +6,7 @@ namespace Brarovo.Front.Api.V4.Data.Screens
 	/// <summary>
 	/// Окно с заказом.
 	/// </summary>
-	public interface IScreenWithOrder : ISerializable
+	public interface IScreenWithOrder : ISerializable, IScreen
 	{
 		/// <summary>
 		/// Заказ.
