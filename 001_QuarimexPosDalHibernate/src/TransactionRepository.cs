@@ -342,15 +342,15 @@ namespace Quarimex.Pos.Dal.Hibernate
 				string sumOrCount;
 				switch (programType)
 				{
-					case ProgramType.BonusProgram:
-					case ProgramType.Deposits:
-					case ProgramType.SeveralLoyaltyPrograms:
+					case ProgramType.Bonus:
+					case ProgramType.Money:
+					case ProgramType.Certificate:
 						sumOrCount = "Sum";
 						break;
-					case ProgramType.MoneyWithCount:
+					case ProgramType.Product:
 						sumOrCount = "Count";
 						break;
-					case ProgramType.DiscountProgram:
+					case ProgramType.Discount:
 						throw new InvalidOperationException("Discount program cannot have wallet operations");
 					default:
 						throw new ArgumentOutOfRangeException("programType", programType, null);
@@ -398,15 +398,15 @@ namespace Quarimex.Pos.Dal.Hibernate
 				.SetGuid("walletId", wallet.Id);
 			switch (programType)
 			{
-				case ProgramType.BonusProgram:
-				case ProgramType.Deposits:
-				case ProgramType.SeveralLoyaltyPrograms:
+				case ProgramType.Bonus:
+				case ProgramType.Money:
+				case ProgramType.Certificate:
 					return query.UniqueResult<decimal>();
-				case ProgramType.MoneyWithCount:
-					// For MoneyWithCount the query sums an integer column, so the result is read
+				case ProgramType.Product:
+					// For Product the query sums an integer column, so the result is read
 					// as int and widened to decimal.
 					return query.UniqueResult<int>();
-				case ProgramType.DiscountProgram:
+				case ProgramType.Discount:
 					throw new InvalidOperationException("Discount program cannot have wallet operations");
 				default:
 					throw new ArgumentOutOfRangeException("programType", programType, null);
@@ -548,8 +548,8 @@ namespace Quarimex.Pos.Dal.Hibernate
 			transactionsSubQuery = transactionsSubQuery
 				.WithSubquery.WhereProperty(r => r.Id).NotIn(cancelTransactionsSubquery);
 
-			// MoneyWithCount sums Count; every other case, including no program filter, sums Sum.
-			if (programType != null && programType == ProgramType.MoneyWithCount)
+			// Product sums Count; every other case, including no program filter, sums Sum.
+			if (programType != null && programType == ProgramType.Product)
 			{
 				return transactionsSubQuery
 					.GetExecutableQueryOver(session)

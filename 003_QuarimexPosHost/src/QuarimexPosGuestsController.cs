@@ -549,7 +549,7 @@ namespace Quarimex.Pos.Host
 			// Fields are set on the loaded entity but only saved by the Update call below, after
 			// the order is handled; an order error throws before then.
 			certificate.ActivationDate = SystemTime.NowOffset;
-			certificate.Status = CertificateStatus.Active;
+			certificate.Status = CertificateStatus.Activated;
 			certificate.GuestId = guest?.Id;
 
 			PosOrder order = null;

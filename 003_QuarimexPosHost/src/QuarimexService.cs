@@ -5,16 +5,16 @@ using System.Threading.Tasks;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
 using RabbitMqClient;
-using iikoNet.Base.Configuration;
-using iikoNet.Common;
-using iikoNet.Common.Domain.BO.DB;
-using iikoNet.Common.Domain.DAL;
-using iikoNet.Common.Exceptions;
-using iikoNet.Common.GenericClient;
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.DAL;
-using iikoNet.Common.Logging;
-using iikoNet.Common.WcfCommon;
+using braratroNet.Base.Configuration;
+using braratroNet.Common;
+using braratroNet.Common.Domain.BO.DB;
+using braratroNet.Common.Domain.DAL;
+using braratroNet.Common.Exceptions;
+using braratroNet.Common.GenericClient;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.DAL;
+using braratroNet.Common.Logging;
+using braratroNet.Common.WcfCommon;
 using midaRex.Pos.Synchronization.Services;
 using NHibernate;
 using Spring.Context;
@@ -25,7 +25,7 @@ namespace Quarimex.Pos.Host
 {
     public sealed class QuarimexService : ServiceWithStartCancellation
     {
-        private static readonly ILog log = IikoBizLogManager.GetLogger(typeof(QuarimexService));
+        private static readonly ILog log = BraratroBizLogManager.GetLogger(typeof(QuarimexService));
 
         private static readonly string[] AdditionalSpringConfigNames =
         {
@@ -98,7 +98,7 @@ namespace Quarimex.Pos.Host
                 log.Debug("Requesting commands from Main finished.");
 
                 log.Debug("Start quartz...");
-                ((iikoNet.Base.Configuration.Quartz.SchedulerHost) context.GetObject("schedulerHost")).Start();
+                ((braratroNet.Base.Configuration.Quartz.SchedulerHost) context.GetObject("schedulerHost")).Start();
 
                 log.Debug("midaRex POS Service host ready.");
             }
@@ -144,7 +144,7 @@ namespace Quarimex.Pos.Host
             {
                 var context = ContextRegistry.GetContext();
                 log.Debug("Stopping quartz.");
-                ((iikoNet.Base.Configuration.Quartz.SchedulerHost) context.GetObject("schedulerHost")).Stop();
+                ((braratroNet.Base.Configuration.Quartz.SchedulerHost) context.GetObject("schedulerHost")).Stop();
 
                 log.Debug("Disposing Spring context.");
                 context.Dispose();

@@ -17,7 +17,7 @@ namespace Quarimex.Pos.Host.Extensions
         {
             // Currency comes from the ISO name stored in the settings, so the helper decides what
             // an unknown or empty name yields.
-            return IikoNetCurrencyHelper.GetCurrencyByIsoName(organizationSettings.CurrencyIsoName);
+            return BraratroNetCurrencyHelper.GetCurrencyByIsoName(organizationSettings.CurrencyIsoName);
         }
     }
 }

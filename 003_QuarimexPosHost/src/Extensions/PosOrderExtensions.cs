@@ -4,7 +4,7 @@ using Quarimex.Pos.Converters;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
 using Quarimex.Pos.Domain.BO.Guests;
-using iikoNet.Common.Logging;
+using braratroNet.Common.Logging;
 using Brarovo.Framework.Common;
 
 namespace Quarimex.Pos.Host.Extensions
@@ -14,7 +14,7 @@ namespace Quarimex.Pos.Host.Extensions
     /// </summary>
     public static class PosOrderExtensions
     {
-        private static readonly ILog Log = IikoBizLogManager.GetLogger(typeof(PosOrderExtensions));
+        private static readonly ILog Log = BraratroBizLogManager.GetLogger(typeof(PosOrderExtensions));
         
         /// <summary>
         /// Обновляет заказ данными из контракта

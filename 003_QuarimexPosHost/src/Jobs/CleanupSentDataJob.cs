@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quarimex.Pos.Domain.BO.Transaction;
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.PeriodicalTasks;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.PeriodicalTasks;
 using Brarovo.Framework.Common;
 
 namespace Quarimex.Pos.Host.Jobs
@@ -16,7 +16,7 @@ namespace Quarimex.Pos.Host.Jobs
     {
         public TimeSpan ExpirationPeriod { get; set; }
 
-        protected override void ExecuteInternal(Quartz.IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        protected override void ExecuteInternal(Quartz.IJobExecutionContext context, IJobExceptionHandler exceptionHandler)
         {
             var ordersToDelete = Domain.Repositories.Order.GetExpiredOrders(ExpirationPeriod);
             Log.Info($"Expired orders amount = {ordersToDelete.Count}");

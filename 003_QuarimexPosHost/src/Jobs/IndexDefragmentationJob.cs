@@ -1,6 +1,6 @@
-using iikoNet.Common.DBManagement;
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.PeriodicalTasks;
+using braratroNet.Common.DBManagement;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.PeriodicalTasks;
 using Quartz;
 
 namespace Quarimex.Pos.Host.Jobs
@@ -21,7 +21,7 @@ namespace Quarimex.Pos.Host.Jobs
         /// </summary>
         /// <param name="context"></param>
         /// <param name="exceptionHandler">Обработчик исключения</param>
-        protected override void ExecuteInternal(IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        protected override void ExecuteInternal(IJobExecutionContext context, IJobExceptionHandler exceptionHandler)
         {
             // The worker receives the session manager and decides itself which indexes to process.
             IndexDefragmentationWorker.Run(SessionManager);

@@ -1,6 +1,6 @@
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.PeriodicalTasks;
-using iikoNet.Common.Logging.Log4Net;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.PeriodicalTasks;
+using braratroNet.Common.Logging.Log4Net;
 using Quartz;
 
 namespace Quarimex.Pos.Host.Jobs
@@ -16,7 +16,7 @@ namespace Quarimex.Pos.Host.Jobs
         /// </summary>
         /// <param name="context"></param>
         /// <param name="exceptionHandler">Обработчик исключения</param>
-        protected override void ExecuteInternal(IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        protected override void ExecuteInternal(IJobExecutionContext context, IJobExceptionHandler exceptionHandler)
         {
             // Takes no input from the job context; which logs count as old is decided by
             // LogsCompressor.

@@ -1,6 +1,6 @@
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.PeriodicalTasks;
-using iikoNet.Common.Logging;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.PeriodicalTasks;
+using braratroNet.Common.Logging;
 using NHibernate;
 using Quartz;
 
@@ -11,7 +11,7 @@ namespace Quarimex.Pos.Host.Jobs
     /// </summary>
     internal sealed class LogPosSettingsJob : BaseJob
     {
-        private static readonly ILog log = IikoBizLogManager.GetLogger(typeof(LogPosSettingsJob));
+        private static readonly ILog log = BraratroBizLogManager.GetLogger(typeof(LogPosSettingsJob));
 
         /// <summary>
         ///     Метод, предназначенный для переопределения наследниками.
@@ -19,7 +19,7 @@ namespace Quarimex.Pos.Host.Jobs
         /// </summary>
         /// <param name="context"></param>
         /// <param name="exceptionHandler">Обработчик исключения</param>
-        protected override void ExecuteInternal(IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        protected override void ExecuteInternal(IJobExecutionContext context, IJobExceptionHandler exceptionHandler)
         {
             // Reading runs in a transaction because the session is only available through
             // RunTransacted.

@@ -1,6 +1,6 @@
-using iikoNet.Common.Hibernate;
-using iikoNet.Common.Hibernate.PeriodicalTasks;
-using iikoNet.Base.Configuration;
+using braratroNet.Common.Hibernate;
+using braratroNet.Common.Hibernate.PeriodicalTasks;
+using braratroNet.Base.Configuration;
 using Quartz;
 
 namespace Quarimex.Pos.Host.Jobs
@@ -16,7 +16,7 @@ namespace Quarimex.Pos.Host.Jobs
         /// </summary>
         /// <param name="context"></param>
         /// <param name="exceptionHandler">Обработчик исключения</param>
-        protected override void ExecuteInternal(IJobExecutionContext context, PeriodicalTasks.IJobExceptionHandler exceptionHandler)
+        protected override void ExecuteInternal(IJobExecutionContext context, IJobExceptionHandler exceptionHandler)
         {
             // Takes nothing from the job context; the job only triggers this logging.
             ConfigurationHelper.LogVersionAndTimeZone();

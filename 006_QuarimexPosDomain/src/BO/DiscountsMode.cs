@@ -6,6 +6,11 @@ namespace Quarimex.Pos.Domain.BO
 	public enum DiscountsMode
 	{
 		Default,
-		FixDiscounts
+		FixDiscounts,
+
+		/// <summary>
+		/// Discounts are set from outside (by the till's request).
+		/// </summary>
+		SetExternalDiscounts
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Quarimex.Pos.Domain.BO.Certificate;
 using NHibernate;
-using iikoNet.Common.Domain.DAL;
+using braratroNet.Common.Domain.DAL;
 using Quarimex.Pos.Domain.BO;
 using Quarimex.Pos.Domain.BO.Coupon;
 using Quarimex.Pos.Domain.BO.Counter;
@@ -536,7 +536,7 @@ namespace Quarimex.Pos.Domain.Dal
 	/// </summary>
 	public interface IPosRepositoryFactory
 	{
-		IRepository<iikoNet.Common.Domain.BO.DB.DBVersion> DBVersion { get; }
+		IRepository<braratroNet.Common.Domain.BO.DB.DBVersion> DBVersion { get; }
 
 		/// <summary>
 		/// Репозиторий для сущности <c>Domain.BO.PosSettings</c>.

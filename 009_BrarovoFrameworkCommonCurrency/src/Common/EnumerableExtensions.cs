@@ -29,5 +29,19 @@ namespace Brarovo.Framework.Common
         {
             return string.Join(separator, values);
         }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        /// <summary>Removes each of <paramref name="items"/> from the collection.</summary>
+        public static void Remove<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (var item in items.ToList())
+            {
+                collection.Remove(item);
+            }
+        }
     }
 }

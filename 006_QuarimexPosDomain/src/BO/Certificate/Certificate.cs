@@ -1,6 +1,6 @@
 using System;
-using iikoNet.Common;
-using iikoNet.Common.Domain.BO.DB;
+using braratroNet.Common;
+using braratroNet.Common.Domain.BO.DB;
 
 namespace Quarimex.Pos.Domain.BO.Certificate
 {

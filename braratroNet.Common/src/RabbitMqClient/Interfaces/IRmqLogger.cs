@@ -1,0 +1,11 @@
+using System;
+
+namespace RabbitMqClient.Interfaces
+{
+	public interface IRmqLogger
+	{
+		void Debug(string message);
+
+		void Error(string message, Exception exception = null);
+	}
+}
