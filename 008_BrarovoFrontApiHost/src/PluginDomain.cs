@@ -92,6 +92,7 @@ namespace Brarovo.Front.Api.Host
             {
                 PrivateBinPath = privateBinPath,
                 PrivateBinPathProbe = String.Empty, // для запуска из исходников
+                ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar), // Mono drops a base with a dot that ends in a separator
             };
 
             System.Configuration.Configuration config =

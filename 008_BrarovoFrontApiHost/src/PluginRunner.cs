@@ -238,6 +238,7 @@ namespace Brarovo.Front.Api.Host
 	        if (log == null)
 	            throw new ArgumentNullException("log");
 
+	        serviceProvider = (IServiceProvider)(object)serviceProvider; // Mono fits a received proxy to an interface only on a cast
 	        V4.PluginContext.Initialize(serviceProvider, shutdownSignal.Shutdown, log);
 	        V5.PluginContext.Initialize(serviceProvider, shutdownSignal.Shutdown, log);
 	        V6.PluginContext.Initialize(serviceProvider, shutdownSignal.Shutdown, log);
@@ -293,12 +294,14 @@ namespace Brarovo.Front.Api.Host
 		          clientProps["typeFilterLevel"] = "Full";
 		          clientProps["exclusiveAddressUse"] = true;
 		          clientProps["connectionTimeout"] = (int) IpcPortConnectionTimeout.TotalMilliseconds;
+		          IDictionary formatterProps = new Hashtable(); // Mono's formatter sink providers reject the channel's own keys
+		          foreach (var key in new[] { "includeVersions", "strictBinding", "typeFilterLevel" }) formatterProps[key] = clientProps[key];
 		          var ipcChannel = new IpcChannel(
 		              properties: clientProps,
-		              clientSinkProvider: new BinaryClientFormatterSinkProvider(clientProps, null),
-		              serverSinkProvider: new BinaryServerFormatterSinkProvider(clientProps, null));
+		              clientSinkProvider: new BinaryClientFormatterSinkProvider(formatterProps, null),
+		              serverSinkProvider: new BinaryServerFormatterSinkProvider(formatterProps, null));
 		          // Регистрация IPC-канала в домене
-		          ChannelServices.RegisterChannel(ipcChannel, true);
+		          ChannelServices.RegisterChannel(ipcChannel, (IChannel)ipcChannel is ISecurableChannel); // not so under Mono
 		          return ipcChannel;
 		      }
 

@@ -1,0 +1,8 @@
+using System;
+
+namespace Brarovo.Front.Api.V5
+{
+    public interface IFrontPlugin : IDisposable
+    {
+    }
+}

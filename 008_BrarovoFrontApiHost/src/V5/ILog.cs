@@ -1,0 +1,11 @@
+namespace Brarovo.Front.Api.V5
+{
+    public interface ILog
+    {
+        void Info(string message);
+
+        void Warn(string message);
+
+        void Error(string message);
+    }
+}
