@@ -208,7 +208,7 @@ namespace Quarimex.Pos.Dal.Hibernate
                 }
                 databases = Enumerable.Range(0, DatabasesCount).Select(i =>
                 {
-                    var database = new LiteDatabase(CreateConnectionString(dataBaseDir, i, password),null, CreateCustomLogger());
+                    var database = new LiteDatabase(CreateConnectionString(dataBaseDir, i, password));
                     database.GetCollection<PosOrder>(CollectionName).EnsureIndex(o => o.Id);
                     database.GetCollection<PosOrder>(CollectionName).EnsureIndex(o => o.Revision);
                     database.GetCollection<PosOrder>(CollectionName).EnsureIndex(o => o.Number);
@@ -222,11 +222,6 @@ namespace Quarimex.Pos.Dal.Hibernate
                 Log.ErrorFormat("Initializing database has been failed with error: {0}", e.Message);
                 Environment.Exit(0);
             }
-        }
-
-        private static Logger CreateCustomLogger()
-        {
-            return null;
         }
 
         public ICollection<PosOrder> GetExpiredOrders(TimeSpan expirationPeriod)
@@ -327,7 +322,7 @@ namespace Quarimex.Pos.Dal.Hibernate
         /// </summary>
         private long GetMaxRevision()
         {
-            return databases.Max(db => db.GetCollection<PosOrder>(CollectionName).Max(o => o.Revision).AsInt64);
+            return databases.Max(db => db.GetCollection<PosOrder>(CollectionName).Query().OrderByDescending(o => o.Revision).Select(o => o.Revision).FirstOrDefault());
         }
 
         public IList<PosOrder> GetNotSentToMainEntities(ISession session,
@@ -410,7 +405,7 @@ namespace Quarimex.Pos.Dal.Hibernate
         /// 26 % 7 = 5, so the order goes to "5.litedb". Changing DatabasesCount moves existing
         /// orders to other files, where lookups by id no longer find them.
         /// </summary>
-        private LiteCollection<PosOrder> GetCollection(Guid orderId)
+        private ILiteCollection<PosOrder> GetCollection(Guid orderId)
         {
             var b = orderId.ToByteArray()[0];
             return databases[b % DatabasesCount].GetCollection<PosOrder>(CollectionName);
@@ -421,12 +416,8 @@ namespace Quarimex.Pos.Dal.Hibernate
             return new ConnectionString
             {
                 Filename = Path.Combine(databaseDir, fileNum + ".litedb"),
-                InitialSize = InitialSizeMb << 20,
-                LimitSize = Int32.MaxValue,
-                Mode = LiteDB.FileMode.Exclusive,
-                Journal = true,
-                Timeout = TimeSpan.FromMinutes(1),
-                CacheSize = 5000,
+                InitialSize = password == null ? InitialSizeMb << 20 : 0,
+                Connection = ConnectionType.Direct,
                 Password = password
             };
         }

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using Quarimex.Pos.Common;
 using Quarimex.Pos.Dal.Hibernate.Properties;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
@@ -25,7 +24,6 @@ using NHibernate.Impl;
 using NHibernate.SqlCommand;
 using NHibernate.Transform;
 using NHibernate.Type;
-using NHibernate.Util;
 using Brarovo.Framework.Common;
 
 #endregion
@@ -87,6 +85,20 @@ namespace Quarimex.Pos.Dal.Hibernate
 			base.Remove(session, entity);
 		}
 
+		public void Remove(ISession session, TransactionUnconfirmed entity)
+		{
+			session.Delete(entity);
+		}
+
+		/// <summary>
+		/// Every stored transaction gets its exchange state, which the export reads.
+		/// </summary>
+		public override void Add(ISession session, Transaction entity)
+		{
+			base.Add(session, entity);
+			Repositories.TransactionExchangeState.GetOrCreate(session, entity);
+		}
+
 		#endregion
 
 		#region Implementation of ITransactionRepository
@@ -118,10 +130,10 @@ namespace Quarimex.Pos.Dal.Hibernate
 			}
 			string hql = Resources.NotResetNotSentRefillWalletFromOrderTransactionsQuery;
 
-			return session.CreateSQLQuery(hql)
+			return Convert.ToInt32(session.CreateSQLQuery(hql)
 				.SetGuid("guestId", userWallet.GuestId)
 				.SetGuid("walletId", userWallet.WalletId)
-				.UniqueResult<int>();
+				.UniqueResult());
 		}
 
 		/// <inheritdoc />
@@ -312,7 +324,7 @@ namespace Quarimex.Pos.Dal.Hibernate
 				.And(() => ((PayFromBalanceTransaction)transaction).Wallet.Id == walletId)
 				.WithSubquery.WhereNotExists(
 				QueryOver.Of<CancelPayFromBalanceTransaction>()
-					.Where(cancelTransaction => cancelTransaction.ParentTransaction == transaction)
+					.Where(cancelTransaction => cancelTransaction.ParentTransaction.Id == transaction.Id)
 					.Select(x => 1))
 				.List()
 				.Select(tes => tes.Transaction)
@@ -401,11 +413,11 @@ namespace Quarimex.Pos.Dal.Hibernate
 				case ProgramType.Bonus:
 				case ProgramType.Money:
 				case ProgramType.Certificate:
-					return query.UniqueResult<decimal>();
+					return Convert.ToDecimal(query.UniqueResult());
 				case ProgramType.Product:
 					// For Product the query sums an integer column, so the result is read
 					// as int and widened to decimal.
-					return query.UniqueResult<int>();
+					return Convert.ToInt32(query.UniqueResult());
 				case ProgramType.Discount:
 					throw new InvalidOperationException("Discount program cannot have wallet operations");
 				default:

@@ -126,6 +126,11 @@ namespace Quarimex.Pos.Domain.Dal
 		/// </summary>
 		void ResetTransaction(ISession session, IPayFromBalanceTransaction payFromBalanceTransaction);
 		void ResetTransaction(ISession session, RefillWalletFromOrderTransaction refillWalletFromOrderTransaction);
+
+		/// <summary>
+		/// Deletes an unconfirmed transaction, which has no exchange state.
+		/// </summary>
+		void Remove(ISession session, TransactionUnconfirmed transaction);
 	}
 
 	/// <summary>

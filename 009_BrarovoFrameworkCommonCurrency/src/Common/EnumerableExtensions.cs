@@ -35,6 +35,14 @@ namespace Brarovo.Framework.Common
             return source == null || !source.Any();
         }
 
+        /// <summary>Replaces the collection's content with <paramref name="items"/>.</summary>
+        public static void Set<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            var newItems = items.ToList();
+            collection.Clear();
+            newItems.ForEach(collection.Add);
+        }
+
         /// <summary>Removes each of <paramref name="items"/> from the collection.</summary>
         public static void Remove<T>(this ICollection<T> collection, IEnumerable<T> items)
         {

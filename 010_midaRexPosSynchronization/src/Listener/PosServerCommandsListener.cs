@@ -2,9 +2,10 @@ using Quarimex.Pos.Domain;
 using Quarimex.Server.Contracts.Data.Consts;
 using Quarimex.Server.Contracts.Data.Synchronize.MainToPos;
 using Quarimex.Server.Contracts.Data.Synchronize.PosToMain;
-using midaRex.Pos.Converters;
+using Quarimex.Pos.Converters;
 using midaRex.Pos.Synchronization.Services;
 using RabbitMqClient;
+using RabbitMqClient.Interfaces;
 using braratroNet.Common;
 using braratroNet.Common.Logging;
 

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using Quarimex.Pos.Contracts;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
 using Quarimex.Server.Contracts.Data.Synchronize.PosToMain;

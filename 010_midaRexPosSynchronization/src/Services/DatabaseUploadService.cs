@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
-using Quarimex.Pos.Contracts;
-using Quarimex.Pos.Domain.Repositories;
+using braratroNet.Common;
+using static Quarimex.Pos.Domain.Repositories;
 using Quarimex.Server.Contracts.Data.Synchronize.PosToMain;
 using Quarimex.Server.Contracts.Data.Synchronize.ServerCommands.Parameters;
 using midaRex.Pos.Synchronization.Helpers;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Quarimex.Pos.Contracts;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
 using Quarimex.Server.Contracts.Data.Synchronize.PosToMain;
@@ -65,13 +64,13 @@ namespace midaRex.Pos.Synchronization.Services
                 sessionManager.RunTransacted(session =>
                 {
                     var posSettings = session.GetSingleton<PosSettings>();
+				    var boWasChanged = !posSettings.LastConfirmedSessionId.Equals(requestData.SessionId) || posSettings.BizDomainToSync != response.BizDomainToSync || posSettings.BizPortToSync != response.BizPortToSync || posSettings.IsHttpSyncPermitted != response.IsHttpSyncPermitted;
 
                     posSettings.LastConfirmedSessionId = requestData.SessionId;
                     posSettings.BizDomainToSync = response.BizDomainToSync;
                     posSettings.BizPortToSync = response.BizPortToSync;
                     posSettings.IsHttpSyncPermitted = response.IsHttpSyncPermitted;
 
-				    var boWasChanged = !posSettings.LastConfirmedSessionId.Equals(requestData.SessionId) || posSettings.BizDomainToSync != response.BizDomainToSync || posSettings.BizPortToSync != response.BizPortToSync || posSettings.IsHttpSyncPermitted != response.IsHttpSyncPermitted;
                     if (boWasChanged)
                     {
                         Repositories.PosSettings.Update(session, posSettings);

@@ -8,5 +8,13 @@ namespace Quarimex.Server.Contracts.Data.Synchronize.Guests
 	[DataContract]
 	public class BatchedSynchronizeResponse
 	{
+		/// <summary>
+		/// Последние ревизия и сущность каждого типа в этом пакете.
+		/// </summary>
+		[DataMember(Name = "knownEntitiesInfo")]
+		public BatchKnownEntitiesInfo[] KnownEntitiesInfo { get; set; }
+
+		[DataMember(Name = "guests")]
+		public Guest[] Guests { get; set; }
 	}
 }

@@ -8,5 +8,10 @@ namespace Quarimex.Server.Contracts.Data.Synchronize.Settings
 	[DataContract]
 	public class SynchronizeSettingsRequest
 	{
+		/// <summary>
+		/// Ревизия настроек, известная POS (-1, если никакой).
+		/// </summary>
+		[DataMember(Name = "knownRevision", IsRequired = true)]
+		public long KnownRevision { get; set; }
 	}
 }

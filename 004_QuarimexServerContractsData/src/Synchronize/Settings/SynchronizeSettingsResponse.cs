@@ -8,5 +8,10 @@ namespace Quarimex.Server.Contracts.Data.Synchronize.Settings
 	[DataContract]
 	public class SynchronizeSettingsResponse
 	{
+		/// <summary>
+		/// Ревизия отправленных настроек; null, если они не изменились.
+		/// </summary>
+		[DataMember(Name = "maxRevision")]
+		public long? MaxRevision { get; set; }
 	}
 }

@@ -22,5 +22,13 @@ namespace braratroNet.Common.Domain.DAL
 		/// Writes a backup of the database into the directory and returns the backup file's path.
 		/// </summary>
 		public abstract string BackupDatabase(string directory);
+
+		/// <summary>
+		/// Deletes the database; the next start creates it anew.
+		/// </summary>
+		public virtual void DropDatabase()
+		{
+			throw new System.NotSupportedException(GetType().Name + " cannot drop its database.");
+		}
 	}
 }

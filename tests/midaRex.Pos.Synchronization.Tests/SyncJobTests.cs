@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using braratroNet.Common;
+using braratroNet.Common.Domain.BO.DB;
+using braratroNet.Common.Logging.Sentry;
+using midaRex.Pos.Synchronization.Clients;
+using midaRex.Pos.Synchronization.Jobs;
+using midaRex.Pos.Synchronization.Processor;
+using midaRex.Pos.Synchronization.Services;
+using Quarimex.Pos.Dal.Hibernate;
+using Quarimex.Pos.Dal.Hibernate.Sqlite;
+using Quarimex.Pos.Domain;
+using Quarimex.Pos.Domain.BO;
+using Quarimex.Pos.Domain.BO.ExchangeState;
+using Quarimex.Pos.Domain.BO.Transaction;
+using Quarimex.Server.Contracts.Data.Synchronize;
+using BatchKnownEntitiesInfo = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchKnownEntitiesInfo;
+using BatchedEntityType = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchedEntityType;
+using BatchedSynchronizeResponse = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchedSynchronizeResponse;
+using Quarimex.Server.Contracts.Data.Synchronize.ServerCommands;
+using Quarimex.Server.Contracts.Data.Synchronize.ServerCommands.Parameters;
+using Quarimex.Server.Contracts.Data.Synchronize.Settings;
+using RabbitMqClient;
+using Xunit;
+
+namespace midaRex.Pos.Synchronization.Tests
+{
+	/// <summary>
+	/// The two jobs on a temp SQLite database, wired as the service wires them.
+	/// </summary>
+	[Collection("main")]
+	public sealed class SyncJobTests : IDisposable
+	{
+		readonly MainServerFixture main;
+		readonly string dbFile = Path.Combine(Path.GetTempPath(), $"pos-{Guid.NewGuid()}.db");
+		readonly SqliteVendorSpecificFactory vendor;
+		readonly PosHibernateSessionManager sessionManager;
+		readonly RabbitMqConnectionContainer mq = new RabbitMqConnectionContainer(MainServerFixture.MqUri);
+		readonly PosServerState state;
+		readonly UniformSynchronizeService syncService;
+		readonly Guest guest = new Guest { Id = Guid.NewGuid(), Name = "Ann", Phone = "+100", MainServerId = Guid.NewGuid() };
+		readonly CloseOrderTransaction transaction;
+
+		public SyncJobTests(MainServerFixture main)
+		{
+			this.main = main;
+			vendor = new SqliteVendorSpecificFactory("Data Source=" + dbFile);
+			sessionManager = new PosHibernateSessionManager(vendor);
+			state = main.NewState();
+			transaction = new CloseOrderTransaction(guest, Guid.NewGuid(), null, 100m, DateTimeOffset.Now);
+			sessionManager.RunTransacted(session =>
+			{
+				Repositories.DBVersion.Add(session, new DBVersion { Id = state.PosId });
+				Repositories.PosSettings.Add(session, main.Settings);
+				Repositories.Guest.Add(session, guest);
+				Repositories.Transaction.Add(session, transaction);
+			});
+			var container = new SyncClientContainer(sessionManager, mq, state);
+			syncService = new UniformSynchronizeService(sessionManager, new UniformImportProcessor(sessionManager), container, state, vendor);
+		}
+
+		bool IsExported() => sessionManager.CallTransacted(s => Repositories.TransactionExchangeState.TryGetByTransaction(s, Repositories.Transaction.GetById(s, transaction.Id))?.IsExported ?? false);
+
+		[Fact]
+		public void SynchronizeJobExportsTransactionsAndImportsGuests()
+		{
+			var mainGuest = new Quarimex.Server.Contracts.Data.Synchronize.Guests.Guest { Id = Guid.NewGuid(), Name = "Bob", Phone = "+200" };
+			Directory.CreateDirectory(Path.Combine(main.Dir, "sync"));
+			File.WriteAllText(Path.Combine(main.Dir, "sync", "0001.json"), new UniformSynchronizeResponse(
+				new BatchedSynchronizeResponse
+				{
+					Guests = new[] { mainGuest },
+					KnownEntitiesInfo = new[] { new BatchKnownEntitiesInfo { EntityType = BatchedEntityType.Guests, KnownRevision = 5, EntityId = mainGuest.Id } }
+				},
+				new SynchronizeSettingsResponse { MaxRevision = 3 }, true).ToJson());
+
+			new PosSynchronizeJob { SynchronizeService = syncService }.Execute(null).Wait();
+
+			Assert.Null(state.SyncExchangeInfo.LastErrorExchangeMessage);
+			Assert.Contains(transaction.Id.ToString(), File.ReadAllText(main.Received("UniformMethod").Last()));
+			Assert.True(IsExported());
+			sessionManager.RunTransacted(session =>
+			{
+				Assert.Equal("Bob", Repositories.Guest.TryGetByMainServerId(session, mainGuest.Id).Name);
+				Assert.Equal(5, Repositories.ExchangeState.GetOrCreateTwoWayExchangeState<GuestsExchangeState>(session).ImportedRevision);
+				Assert.Equal(3, Repositories.ExchangeState.GetOrCreateExchangeState<SettingsExchangeState>(session).ImportedRevision);
+			});
+		}
+
+		[Fact]
+		public void SynchronizationInMaintenanceOrDisabledExportsNothing()
+		{
+			File.WriteAllText(Path.Combine(main.Dir, "maintenance"), "");
+			try
+			{
+				syncService.Synchronize();
+			}
+			finally
+			{
+				File.Delete(Path.Combine(main.Dir, "maintenance"));
+			}
+			Assert.True(state.MaintenanceOnMain);
+			Assert.NotNull(state.SyncExchangeInfo.LastErrorExchangeTime);
+			Assert.False(IsExported());
+
+			state.IsSynchronizationEnabled = false;
+			var sent = main.Received("UniformMethod").Length;
+			syncService.Synchronize();
+			Assert.Equal(sent, main.Received("UniformMethod").Length);
+			Assert.Contains("disabled", state.SyncExchangeInfo.LastErrorExchangeMessage);
+		}
+
+		[Fact]
+		public void CommandsJobProcessesCommandsAndSavesWhatMainSaid()
+		{
+			sessionManager.RunTransacted(session => Repositories.ExchangeState.GetOrCreateTwoWayExchangeState<GuestsExchangeState>(session).ImportedRevision = 5);
+			main.SetCommands(
+				new ServerCommand { Type = "RecreatePosId", Revision = 1 },
+				new ServerCommand { Type = "ResetExchangeRevisions", Revision = 2, CommandParameters = new ResetExchangeStateParameters { ResetType = ResetExchangeStateType.ImportedRevision } });
+			var oldPosId = state.PosId;
+			var processor = new CommandsProcessor(sessionManager, new SentryLogger(), syncService, null, vendor);
+			var service = new ServerCommandsService(new SyncClientContainer(sessionManager, mq, state), state, sessionManager, processor);
+
+			new PosGetServerCommandsJob { ServerCommandsService = service }.Execute(null).Wait();
+
+			Assert.NotNull(state.GetCommandsExchangeInfo.LastSuccessExchangeTime);
+			Assert.NotEqual(oldPosId, state.PosId);
+			sessionManager.RunTransacted(session =>
+			{
+				Assert.Equal(state.PosId, Repositories.DBVersion.GetAll(session).Single().Id);
+				Assert.Equal(-1, Repositories.ExchangeState.GetOrCreateTwoWayExchangeState<GuestsExchangeState>(session).ImportedRevision);
+				var settings = session.QueryOver<PosSettings>().SingleOrDefault();
+				Assert.Equal(main.Port, settings.BizPortToSync);
+				Assert.True(settings.IsHttpSyncPermitted);
+			});
+			var upload = new ServerCommand { Type = "UploadDatabase", CommandParameters = new UploadDatabaseParameters { UploadPath = main.Url("files/db"), HttpHeaders = new Dictionary<string, string>() } };
+			var uploaded = Assert.Single(processor.ProcessServerCommands(new[] { upload }, state).UploadedDatabase.Paths);
+			Assert.True(File.Exists(Path.Combine(main.Dir, "files", "db", uploaded.Split('/').Last())));
+		}
+
+		public void Dispose()
+		{
+			mq.Dispose();
+			sessionManager.SessionFactory.Dispose();
+			File.Delete(dbFile);
+		}
+	}
+}
