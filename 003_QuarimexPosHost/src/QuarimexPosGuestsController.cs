@@ -19,7 +19,7 @@ using LoyaltyProgramEngine.Context;
 using braratroNet.Common.Logging;
 using braratroNet.Service.Contracts.Front.Exceptions;
 using NHibernate;
-using Brarovo.Framework.Common;
+using PhoneUtils = Brarovo.Framework.Common.PhoneUtils;
 
 namespace Quarimex.Pos.Host
 {
@@ -158,6 +158,7 @@ namespace Quarimex.Pos.Host
 				ValidateSettings(session);
 				ActivateCertificateInternal(session, request);
 			},
+				Resources.ActivateCertificateFailed,
 				request.CertificateNumber,
 				request.AuthData?.Credential);
 		}

@@ -13,7 +13,7 @@ namespace Quarimex.Pos.Host.Jobs
         /// <summary>
         /// Рабочий по дефрагментации индексов
         /// </summary>
-        internal IIndexDefragmentationWorker IndexDefragmentationWorker { private get; set; }
+        public IIndexDefragmentationWorker IndexDefragmentationWorker { private get; set; }
 
         /// <summary>
         ///     Метод, предназначенный для переопределения наследниками.

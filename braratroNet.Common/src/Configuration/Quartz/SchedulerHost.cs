@@ -9,8 +9,8 @@ using global::Quartz.Spi;
 namespace braratroNet.Base.Configuration.Quartz
 {
 	/// <summary>
-	/// A job object from the container with its schedule: every Interval after StartDelay, or by
-	/// CronExpression when that is set.
+	/// A job object from the container with its schedule: every Interval, the first time StartDelay +
+	/// Interval after the start, or by CronExpression when that is set.
 	/// </summary>
 	public class ScheduledJob
 	{
@@ -45,7 +45,7 @@ namespace braratroNet.Base.Configuration.Quartz
 			scheduler.JobFactory = new InstanceJobFactory(jobs.ToDictionary(j => j.Key, j => j.Value.Job));
 			foreach (var job in jobs)
 			{
-				var trigger = TriggerBuilder.Create().StartAt(DateTimeOffset.UtcNow + job.Value.StartDelay);
+				var trigger = TriggerBuilder.Create().StartAt(DateTimeOffset.UtcNow + job.Value.StartDelay + job.Value.Interval);
 				trigger = job.Value.CronExpression != null
 					? trigger.WithCronSchedule(job.Value.CronExpression)
 					: trigger.WithSimpleSchedule(s => s.WithInterval(job.Value.Interval).RepeatForever());
