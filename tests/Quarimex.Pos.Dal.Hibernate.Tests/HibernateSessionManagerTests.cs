@@ -10,10 +10,9 @@ namespace Quarimex.Pos.Dal.Hibernate.Tests
 	public class HibernateSessionManagerTests : PosDb
 	{
 		[Fact]
-		public void CommitsWorkAndRollsBackWhenItThrows()
+		public void NewDatabaseGetsItsDBVersionAndWorkRollsBackWhenItThrows()
 		{
-			var kept = new DBVersion { Id = Guid.NewGuid() };
-			Run(s => Repositories.DBVersion.Add(s, kept));
+			var kept = Call(s => Repositories.DBVersion.GetAll(s)).Single();
 			Assert.Throws<InvalidOperationException>(() => Run(s =>
 			{
 				Repositories.DBVersion.Add(s, new DBVersion { Id = Guid.NewGuid() });

@@ -33,7 +33,9 @@ namespace Quarimex.Pos.Host.Tests
 			var sessionManager = new PosHibernateSessionManager(new SqliteVendorSpecificFactory("Data Source=" + DbFile));
 			sessionManager.RunTransacted(session =>
 			{
-				for (var i = 0; i < dbVersions; i++)
+				if (dbVersions == 0)
+					session.Delete("from DBVersion");
+				for (var i = 1; i < dbVersions; i++)
 					session.Save(new DBVersion { Id = Guid.NewGuid() });
 				seed?.Invoke(session);
 			});

@@ -52,6 +52,7 @@ namespace midaRex.Pos.Synchronization.Tests
 			transaction = new CloseOrderTransaction(guest, Guid.NewGuid(), null, 100m, DateTimeOffset.Now);
 			sessionManager.RunTransacted(session =>
 			{
+				Repositories.DBVersion.Remove(session, Repositories.DBVersion.GetAll(session).Single());
 				Repositories.DBVersion.Add(session, new DBVersion { Id = state.PosId });
 				Repositories.PosSettings.Add(session, main.Settings);
 				Repositories.Guest.Add(session, guest);
