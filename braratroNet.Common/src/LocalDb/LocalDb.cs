@@ -1,3 +1,4 @@
+// LocalDbInstanceHelper is a stand-in for SQL Server LocalDB's instance tools, which are not on these machines.
 using System;
 using System.Data.Common;
 using braratroNet.Common.Domain.DAL;
