@@ -34,17 +34,16 @@ namespace LoyaltyProgramEngine.Infrastructure.Data
 {
 	/// <summary>
 	/// Offline status from the synchronization state: offline when the last successful exchange is
-	/// older than MaxOfflinePeriod (or there was none); a problem when the last exchange failed.
+	/// older than main's OfflineThreshold in hours (or there was none); a problem when the last
+	/// exchange failed.
 	/// </summary>
 	public class OfflineStatusChecker : Actions.Order.IOfflineStatusChecker
 	{
 		private readonly PosServerState posServerState;
-		private readonly TimeSpan maxOfflinePeriod;
 
-		public OfflineStatusChecker(PosServerState posServerState, TimeSpan maxOfflinePeriod)
+		public OfflineStatusChecker(PosServerState posServerState)
 		{
 			this.posServerState = posServerState;
-			this.maxOfflinePeriod = maxOfflinePeriod;
 		}
 
 		public OfflineStatus GetOfflineStatus(ISession session)
@@ -53,7 +52,7 @@ namespace LoyaltyProgramEngine.Infrastructure.Data
 			var noExchangePeriod = DateTime.Now - info.LastSuccessExchangeTime;
 			return new OfflineStatus
 			{
-				IsOffline = noExchangePeriod == null || noExchangePeriod > maxOfflinePeriod,
+				IsOffline = noExchangePeriod == null || noExchangePeriod > TimeSpan.FromHours(PosSettingsManager.OfflineThreshold),
 				LastExchangeDate = info.LastSuccessExchangeTime,
 				NoExchangePeriod = noExchangePeriod,
 				IsProblemProcessingRequest = info.LastErrorExchangeTime > (info.LastSuccessExchangeTime ?? DateTime.MinValue),
