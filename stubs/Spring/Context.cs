@@ -37,17 +37,12 @@ namespace Spring.Context.Support
 
 		public static IApplicationContext GetContext()
 		{
-			return GetContext(DefaultRootContextName);
-		}
-
-		public static IApplicationContext GetContext(string name)
-		{
 			lock (contexts)
 			{
-				if (contexts.TryGetValue(name, out var context))
+				if (contexts.TryGetValue(DefaultRootContextName, out var context))
 					return context;
 			}
-			throw new ApplicationContextException($"No context registered under name '{name}'.");
+			throw new ApplicationContextException($"No context registered under name '{DefaultRootContextName}'.");
 		}
 
 		public static void RegisterContext(IApplicationContext context)
@@ -58,12 +53,6 @@ namespace Spring.Context.Support
 					throw new ApplicationContextException($"Existing context '{context.Name}' already registered.");
 				contexts.Add(context.Name, context);
 			}
-		}
-
-		public static void Clear()
-		{
-			lock (contexts)
-				contexts.Clear();
 		}
 
 		internal static void Unregister(IApplicationContext context)

@@ -1,7 +1,7 @@
 // Stand-in for Spring.NET's XmlApplicationContext: reads <object> definitions (type, constructor-arg,
-// property, ref, value, list, inner object, null, init-method, destroy-method, singleton, lazy-init)
-// and builds the objects; ${name} in values is replaced by the PropertyPlaceholderConfigurer defined
-// in the files. Non-lazy singletons are created when the context is built, in file order.
+// property, ref, value, list, inner object, null, name-values) and builds the objects; ${name} in
+// values is replaced by the PropertyPlaceholderConfigurer defined in the files. The named objects are
+// singletons, created when the context is built, in file order.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ namespace Spring.Context.Support
 	{
 		private readonly Dictionary<string, XElement> definitions = new Dictionary<string, XElement>();
 		private readonly Dictionary<string, object> singletons = new Dictionary<string, object>();
-		private readonly List<KeyValuePair<XElement, object>> created = new List<KeyValuePair<XElement, object>>();
+		private readonly List<object> created = new List<object>();
 		private readonly HashSet<string> inCreation = new HashSet<string>();
 		private readonly List<PropertyPlaceholderConfigurer> placeholderConfigurers = new List<PropertyPlaceholderConfigurer>();
 
@@ -30,15 +30,15 @@ namespace Spring.Context.Support
 			var objects = configurationLocations.SelectMany(l => XDocument.Load(l).Root.Elements())
 				.Where(e => e.Name.LocalName == "object").ToList();
 			for (var i = 0; i < objects.Count; i++)
-				definitions[Attr(objects[i], "id") ?? Attr(objects[i], "name") ?? "#" + i] = objects[i];
+				definitions[Attr(objects[i], "id") ?? "#" + i] = objects[i];
 			try
 			{
 				lock (singletons)
 				{
 					foreach (var e in objects.Where(e => ResolveType(Attr(e, "type")) == typeof(PropertyPlaceholderConfigurer)))
 						placeholderConfigurers.Add((PropertyPlaceholderConfigurer) GetObject(definitions.First(d => d.Value == e).Key));
-					foreach (var d in definitions.Where(d => Attr(d.Value, "singleton") != "false" && Attr(d.Value, "lazy-init") != "true").ToList())
-						GetObject(d.Key);
+					foreach (var id in definitions.Keys.ToList())
+						GetObject(id);
 				}
 			}
 			catch
@@ -90,30 +90,26 @@ namespace Spring.Context.Support
 			var type = ResolveType(Attr(definition, "type"));
 			var args = definition.Elements().Where(e => e.Name.LocalName == "constructor-arg").ToList();
 			var ctor = type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-				.Where(c => c.GetParameters().Length == args.Count && args.All(a => Attr(a, "name") == null || c.GetParameters().Any(p => p.Name == Attr(a, "name"))))
+				.Where(c => c.GetParameters().Length == args.Count && args.All(a => c.GetParameters().Any(p => p.Name == Attr(a, "name"))))
 				.OrderBy(c => c.IsPublic ? 0 : 1).FirstOrDefault()
 				?? throw new ObjectCreationException(name, $"no constructor of {type} takes {args.Count} arguments as given");
 			var parameters = ctor.GetParameters();
 			var values = new object[parameters.Length];
 			for (var i = 0; i < args.Count; i++)
 			{
-				var index = Attr(args[i], "index") != null ? int.Parse(Attr(args[i], "index"))
-					: Attr(args[i], "name") != null ? Array.FindIndex(parameters, p => p.Name == Attr(args[i], "name")) : i;
+				var index = Array.FindIndex(parameters, p => p.Name == Attr(args[i], "name"));
 				values[index] = Resolve(args[i], parameters[index].ParameterType);
 			}
 			var instance = ctor.Invoke(values);
-			var singleton = name != null && Attr(definition, "singleton") != "false";
-			if (singleton)
+			if (name != null)
 				singletons[name] = instance;
-			created.Add(new KeyValuePair<XElement, object>(definition, instance));
+			created.Add(instance);
 			foreach (var p in definition.Elements().Where(e => e.Name.LocalName == "property"))
 			{
 				var property = type.GetProperty(Attr(p, "name"), BindingFlags.Public | BindingFlags.Instance)
 					?? throw new ObjectCreationException(name, $"{type} has no public property {Attr(p, "name")}");
 				property.SetValue(instance, Resolve(p, property.PropertyType));
 			}
-			if (Attr(definition, "init-method") != null)
-				type.GetMethod(Attr(definition, "init-method")).Invoke(instance, null);
 			return instance;
 		}
 
@@ -126,10 +122,6 @@ namespace Spring.Context.Support
 			var element = holder.Elements().Single();
 			switch (element.Name.LocalName)
 			{
-				case "ref":
-					return GetObject(Attr(element, "object"));
-				case "value":
-					return Convert(element.Value, targetType);
 				case "null":
 					return null;
 				case "object":
@@ -140,17 +132,11 @@ namespace Spring.Context.Support
 						collection.Add(Attr(add, "key"), Attr(add, "value"));
 					return collection;
 				case "list":
-					var elementType = Attr(element, "element-type") != null ? ResolveType(Attr(element, "element-type"))
-						: targetType.IsArray ? targetType.GetElementType()
-						: targetType.IsGenericType ? targetType.GetGenericArguments()[0] : typeof(object);
+					var elementType = targetType.IsGenericType ? targetType.GetGenericArguments()[0] : typeof(object);
 					var list = (IList) Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
 					foreach (var item in element.Elements())
 						list.Add(Resolve(new XElement("item", item), elementType));
-					if (!targetType.IsArray)
-						return list;
-					var array = Array.CreateInstance(elementType, list.Count);
-					list.CopyTo(array, 0);
-					return array;
+					return list;
 				default:
 					throw new ObjectCreationException(Attr(holder, "name"), $"unsupported element <{element.Name.LocalName}>");
 			}
@@ -163,8 +149,6 @@ namespace Spring.Context.Support
 			targetType = Nullable.GetUnderlyingType(targetType) ?? targetType;
 			if (targetType == typeof(string) || targetType == typeof(object))
 				return text;
-			if (targetType == typeof(Type))
-				return ResolveType(text);
 			return targetType.IsEnum ? Enum.Parse(targetType, text) : TypeDescriptor.GetConverter(targetType).ConvertFromInvariantString(text);
 		}
 
@@ -187,17 +171,13 @@ namespace Spring.Context.Support
 			{
 				for (var i = created.Count - 1; i >= 0; i--)
 				{
-					var destroyMethod = Attr(created[i].Key, "destroy-method");
 					try
 					{
-						if (destroyMethod != null)
-							created[i].Value.GetType().GetMethod(destroyMethod).Invoke(created[i].Value, null);
-						else
-							(created[i].Value as IDisposable)?.Dispose();
+						(created[i] as IDisposable)?.Dispose();
 					}
 					catch (Exception e)
 					{
-						Console.Error.WriteLine($"Destroying {created[i].Value.GetType()} failed: {e.Message}");
+						Console.Error.WriteLine($"Destroying {created[i].GetType()} failed: {e.Message}");
 					}
 				}
 				created.Clear();
