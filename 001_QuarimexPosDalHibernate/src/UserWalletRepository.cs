@@ -73,7 +73,7 @@ namespace Quarimex.Pos.Dal.Hibernate
 	{
 		public Domain.BO.Certificate.Certificate TryGetByNumber(ISession session, string number)
 		{
-			return session.QueryOver<Domain.BO.Certificate.Certificate>().Where(c => c.Number == number && !c.IsDeleted).Take(1).SingleOrDefault();
+			return session.QueryOver<Domain.BO.Certificate.Certificate>().Where(c => c.Number == number).Take(1).SingleOrDefault();
 		}
 
 		public Domain.BO.Certificate.Certificate TryGetUsableById(ISession session, Guid id)

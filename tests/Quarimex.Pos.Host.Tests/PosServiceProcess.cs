@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using braratroNet.Common.Domain.BO.DB;
 using braratroNet.Common.GenericClient;
-using NHibernate;
 using Quarimex.Pos.Dal.Hibernate;
 using Quarimex.Pos.Dal.Hibernate.Sqlite;
 using Xunit;
@@ -24,9 +23,10 @@ namespace Quarimex.Pos.Host.Tests
 	public sealed class PosServiceProcess : IDisposable
 	{
 		private readonly StringBuilder log = new StringBuilder();
-		private readonly Process process;
+		private readonly ProcessStartInfo startInfo;
+		private Process process;
 
-		public PosServiceProcess(int dbVersions = 1, Action<ISession> seed = null, IDictionary<string, string> settings = null)
+		public PosServiceProcess(int dbVersions = 1, IDictionary<string, string> settings = null)
 		{
 			Directory.CreateDirectory(Dir);
 			DbFile = Path.Combine(Dir, "pos.db");
@@ -37,14 +37,13 @@ namespace Quarimex.Pos.Host.Tests
 					session.Delete("from DBVersion");
 				for (var i = 1; i < dbVersions; i++)
 					session.Save(new DBVersion { Id = Guid.NewGuid() });
-				seed?.Invoke(session);
 			});
 			sessionManager.SessionFactory.Dispose();
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			Address = new Uri($"http://127.0.0.1:{((IPEndPoint) listener.LocalEndpoint).Port}/Quarimex");
 			listener.Stop();
-			var startInfo = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(BaseDir, "Quarimex.Pos.Host.exe") + "\"")
+			startInfo = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(BaseDir, "Quarimex.Pos.Host.exe") + "\"")
 			{
 				WorkingDirectory = Dir, UseShellExecute = false,
 				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
@@ -53,6 +52,21 @@ namespace Quarimex.Pos.Host.Tests
 			startInfo.EnvironmentVariables["WcfBaseAddress"] = Address.ToString();
 			foreach (var setting in settings ?? new Dictionary<string, string>())
 				startInfo.EnvironmentVariables[setting.Key] = setting.Value;
+			Start();
+		}
+
+		/// <summary>
+		/// Starts the service again on the same database once it has ended; the log begins anew.
+		/// </summary>
+		public void Restart()
+		{
+			Assert.Equal(0, WaitForExit());
+			lock (log) log.Clear();
+			Start();
+		}
+
+		private void Start()
+		{
 			process = new Process { StartInfo = startInfo };
 			process.OutputDataReceived += (s, e) => Append(e.Data);
 			process.ErrorDataReceived += (s, e) => Append(e.Data);

@@ -10,66 +10,91 @@ using braratroNet.Common.Hibernate.Helpers;
 using Quarimex.Pos.Contracts;
 using Quarimex.Pos.Contracts.Data;
 using Quarimex.Pos.Contracts.Data.Guests;
+using midaRex.Pos.Synchronization.Tests;
 using Quarimex.Pos.Dal.Hibernate;
 using Quarimex.Pos.Domain.BO;
-using Quarimex.Pos.Domain.BO.Certificate;
+using Quarimex.Server.Contracts.Data.Synchronize;
+using Entities = Quarimex.Server.Contracts.Data.Synchronize.Guests;
+using MainSettings = Quarimex.Server.Contracts.Data.Synchronize.Settings;
 using Xunit;
 
 namespace Quarimex.Pos.Host.Tests
 {
 	/// <summary>
-	/// One configured service (settings, organization, a guest with a bonus wallet, an inactive
-	/// certificate) for the WCF calls.
+	/// One service set up as a user does: settings saved through UpdateSettings (its new RabbitMQ
+	/// settings end the process, which is started again), then its data (organization, programs, a
+	/// guest with a card and a bonus wallet, an inactive and a deleted certificate) synchronized
+	/// from stubs/MainServer.
 	/// </summary>
 	public sealed class ConfiguredService : IDisposable
 	{
-		public readonly PosServiceProcess Service = new PosServiceProcess(seed: session =>
-		{
-			session.Save(ServiceTests.Settings("pos"));
-			session.Save(new OrganizationSettings { Id = Guid.NewGuid(), CultureName = "ru-RU", GuestsCheckinMode = GuestsCheckinMode.Card | GuestsCheckinMode.Phone });
-			var max = new Guest { Id = Guid.NewGuid(), Name = "Max", LastName = "Roe", Phone = "+79000000001" };
-			var wallet = new Wallet { Id = Guid.NewGuid(), Program = new Domain.BO.Program { Id = Guid.NewGuid(), ProgramType = ProgramType.Bonus } };
-			session.Save(max);
-			session.Save(wallet.Program);
-			session.Save(wallet);
-			session.Save(new UserWallet { Id = Guid.NewGuid(), Guest = max, Wallet = wallet, Balance = 150 });
-			session.Save(new Certificate(Guid.NewGuid(), "S", "CERT1", CertificateType.SingleUse, CertificateStatus.Inactive, DateTimeOffset.Now, 500, 500, 365));
-		});
+		public readonly MainServerFixture Main = new MainServerFixture();
+		public readonly PosServiceProcess Service = new PosServiceProcess(settings: new Dictionary<string, string> { ["SynchronizeInterval"] = "00:00:02" });
 
 		public ConfiguredService()
 		{
+			var max = new Entities.Guest { Id = Guid.NewGuid(), Name = "Max", LastName = "Roe", Phone = "+79000000001" };
+			var program = new MainSettings.Program { Id = Guid.NewGuid(), ProgramType = MainSettings.ProgramType.Bonus, WalletIds = new[] { Guid.NewGuid() } };
+			Entities.Certificate Certificate(string number, bool isDeleted) => new Entities.Certificate
+				{ Id = Guid.NewGuid(), Series = "S", Number = number, IssueDate = DateTimeOffset.Now, Nominal = 500, Balance = 500, LifeTimeDays = 365, IsDeleted = isDeleted };
+			Directory.CreateDirectory(Path.Combine(Main.Dir, "sync"));
+			File.WriteAllText(Path.Combine(Main.Dir, "sync", "0001.json"), new UniformSynchronizeResponse(
+				new Entities.BatchedSynchronizeResponse
+				{
+					Guests = new[] { max },
+					Cards = new[] { new Entities.Card { Id = Guid.NewGuid(), GuestId = max.Id, Track = "M100", Number = "M100" } },
+					UserWallets = new[] { new Entities.UserWallet { Id = Guid.NewGuid(), GuestId = max.Id, WalletId = program.WalletIds[0], Balance = 150 } },
+					Certificates = new[] { Certificate("CERT1", false), Certificate("CERT2", true) }
+				},
+				new MainSettings.SynchronizeSettingsResponse
+				{
+					OrganizationSettings = new MainSettings.OrganizationSettings { CultureName = "ru-RU", GuestsCheckinMode = MainSettings.GuestsCheckinMode.Card | MainSettings.GuestsCheckinMode.Phone },
+					Programs = new[] { program }
+				}, true).ToJson());
 			Service.WaitFor("host ready");
+			Assert.ThrowsAny<Exception>(() => Service.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("pos", "secret", Main)));
+			Service.Restart();
+			Service.WaitFor("Sync job finished.");
 		}
 
-		public void Dispose() => Service.Dispose();
+		public void Dispose()
+		{
+			Service.Dispose();
+			Main.Dispose();
+		}
 	}
 
 	public class ServiceTests : IClassFixture<ConfiguredService>
 	{
 		private readonly PosServiceProcess service;
+		private readonly MainServerFixture main;
 
 		public ServiceTests(ConfiguredService fixture)
 		{
 			service = fixture.Service;
+			main = fixture.Main;
 		}
 
-		internal static PosSettings Settings(string login) => new PosSettings
-			{ Id = Guid.NewGuid(), Login = login, Password = "secret", MainServerHost = "http://127.0.0.1:9/", ClientProtocol = Domain.BO.ClientProtocol.Basic };
-
-		internal static QuarimexPosSettings SettingsDto(string login, string password) => new QuarimexPosSettings
-			{ Login = login, Password = password, MainServerHost = "http://127.0.0.1:9/", ClientProtocol = Contracts.Data.ClientProtocol.Basic };
+		/// <summary>
+		/// Given main, its address and the local broker; else an address where nothing answers.
+		/// </summary>
+		internal static QuarimexPosSettings SettingsDto(string login, string password, MainServerFixture main = null) => new QuarimexPosSettings
+		{
+			Login = login, Password = password, MainServerHost = main?.Url("") ?? "http://127.0.0.1:9/", ClientProtocol = Contracts.Data.ClientProtocol.Basic,
+			MqHost = main == null ? null : "127.0.0.1", MqLogin = main == null ? null : "guest", MqPassword = main == null ? null : "guest"
+		};
 
 		[Fact]
 		public void ConfigurationService_SavesSettingsPingsAndAdministersTheDatabase()
 		{
 			var client = service.Client<IQuarimexPosConfigurationService>();
-			client.UpdateSettings(SettingsDto("pos", "secret2"));
+			client.UpdateSettings(SettingsDto("pos", "secret2", main));
 			service.Client<SyncClient.IQuarimexPosConfigurationService>().ForceGetCommands();
 			client.ForceSynchronize();
 			Assert.True(SpinWait.SpinUntil(() => Regex.Matches(service.Log, "Force (get server commands|synchronize) requested").Count == 4, 30000), service.Log);
 			var ping = client.Ping();
 			Assert.False(ping.IsPosSettingsAbsent);
-			Assert.True(ping.IsOffline);
+			Assert.False(ping.IsOffline);
 
 			Assert.ThrowsAny<FaultException>(() => client.BackupLocalDbInstance("pos", "secret"));
 			var backups = Directory.GetFiles(CommonConstants.GetAppDataLocation("midaRex"), "pos_*.db").Length;
@@ -88,6 +113,8 @@ namespace Quarimex.Pos.Host.Tests
 			client.RegisterGuest(new RegisterGuestRequest { Name = "Ann", Surname = "Lee", PhoneNumber = "8 912 345-67-89" });
 			var ann = new AuthData("+79123456789", UserSearchScope.Phone);
 			var max = new AuthData("+79000000001", UserSearchScope.Phone);
+			var maxByCard = client.TryFindGuest(new AuthData("M100", UserSearchScope.Card));
+			Assert.Equal(("Max", "Max", "M100"), (client.TryFindGuest(max).Guest.Name, maxByCard.Guest.Name, maxByCard.CardNumber));
 			Assert.Equal("Ann", client.TryFindGuest(ann).Guest.Name);
 			var bind = new BindCardToPhoneRequest { CardNumber = "C100", PhoneNumber = "89123456789" };
 			client.BindCardToPhone(bind);
@@ -102,6 +129,7 @@ namespace Quarimex.Pos.Host.Tests
 			var certificate = client.GetCertificateInfo(new CertificateInfoRequest { Number = "CERT1" });
 			Assert.Equal(("Activated", "Ann", 500m), (certificate.Certificate.Status, certificate.Guest.Name, certificate.Balance));
 			Assert.Contains("already activated", Assert.ThrowsAny<FaultException>(() => client.ActivateCertificate(activate)).Message);
+			Assert.Contains("The certificate is deleted.", Assert.ThrowsAny<FaultException>(() => client.ActivateCertificate(new ActivateCertificateRequest { CertificateNumber = "CERT2" })).Message);
 
 			client.SetGuestFindFaceId(new SetGuestFindFaceIdRequest { FindFaceId = "face1", GuestAuthData = ann });
 			Assert.Equal((true, false), (client.CheckGuestHasFindFaceId(ann), client.CheckGuestHasFindFaceId(max)));
@@ -153,9 +181,10 @@ namespace Quarimex.Pos.Host.Tests
 		[Fact]
 		public void UpdateSettings_WithAnotherLoginRecreatesTheDatabaseAndExits()
 		{
-			using (var restarting = new PosServiceProcess(seed: session => session.Save(ServiceTests.Settings("pos"))))
+			using (var restarting = new PosServiceProcess())
 			{
 				restarting.WaitFor("host ready");
+				restarting.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("pos", "secret"));
 				Assert.ThrowsAny<Exception>(() => restarting.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("other", "secret")));
 				Assert.Equal(0, restarting.WaitForExit());
 				Assert.Contains("Recreating database requested from Front", restarting.Log);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using braratroNet.Common;
 using braratroNet.Common.Domain.BO.DB;
+using braratroNet.Common.Hibernate;
 using braratroNet.Common.Logging.Sentry;
 using midaRex.Pos.Synchronization.Clients;
 using midaRex.Pos.Synchronization.Jobs;
@@ -19,6 +20,9 @@ using Quarimex.Server.Contracts.Data.Synchronize;
 using BatchKnownEntitiesInfo = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchKnownEntitiesInfo;
 using BatchedEntityType = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchedEntityType;
 using BatchedSynchronizeResponse = Quarimex.Server.Contracts.Data.Synchronize.Guests.BatchedSynchronizeResponse;
+using Contracts = Quarimex.Server.Contracts.Data.Synchronize.Guests;
+using Main = Quarimex.Server.Contracts.Data.Synchronize.Settings;
+using Bo = Quarimex.Pos.Domain.BO;
 using Quarimex.Server.Contracts.Data.Synchronize.ServerCommands;
 using Quarimex.Server.Contracts.Data.Synchronize.ServerCommands.Parameters;
 using Quarimex.Server.Contracts.Data.Synchronize.Settings;
@@ -64,18 +68,26 @@ namespace midaRex.Pos.Synchronization.Tests
 
 		bool IsExported() => sessionManager.CallTransacted(s => Repositories.TransactionExchangeState.TryGetByTransaction(s, Repositories.Transaction.GetById(s, transaction.Id))?.IsExported ?? false);
 
-		[Fact]
-		public void SynchronizeJobExportsTransactionsAndImportsGuests()
+		void AddBatch(string name, BatchedSynchronizeResponse entities, SynchronizeSettingsResponse settings)
 		{
-			var mainGuest = new Quarimex.Server.Contracts.Data.Synchronize.Guests.Guest { Id = Guid.NewGuid(), Name = "Bob", Phone = "+200" };
 			Directory.CreateDirectory(Path.Combine(main.Dir, "sync"));
-			File.WriteAllText(Path.Combine(main.Dir, "sync", "0001.json"), new UniformSynchronizeResponse(
-				new BatchedSynchronizeResponse
+			File.WriteAllText(Path.Combine(main.Dir, "sync", name), new UniformSynchronizeResponse(entities, settings, true).ToJson());
+		}
+
+		[Fact]
+		public void SynchronizeJobExportsTransactionsAndImportsWhatMainSends()
+		{
+			var bob = new Contracts.Guest { Id = Guid.NewGuid(), Name = "Bob", Phone = "+200" };
+			var card = new Contracts.Card { Id = Guid.NewGuid(), GuestId = bob.Id, Track = "T1", Number = "N1" };
+			var program = new Main.Program { Id = Guid.NewGuid(), ProgramType = Main.ProgramType.Bonus, WalletIds = new[] { Guid.NewGuid() } };
+			var userWallet = new Contracts.UserWallet { Id = Guid.NewGuid(), GuestId = bob.Id, WalletId = program.WalletIds[0], Balance = 10 };
+			var certificate = new Contracts.Certificate { Id = Guid.NewGuid(), Number = "C1", Status = Contracts.CertificateStatus.Blocked, BlockReason = "lost", GuestId = bob.Id, IsDeleted = true };
+			AddBatch("0001.json", new BatchedSynchronizeResponse
 				{
-					Guests = new[] { mainGuest },
-					KnownEntitiesInfo = new[] { new BatchKnownEntitiesInfo { EntityType = BatchedEntityType.Guests, KnownRevision = 5, EntityId = mainGuest.Id } }
+					Guests = new[] { bob }, Cards = new[] { card }, UserWallets = new[] { userWallet }, Certificates = new[] { certificate },
+					KnownEntitiesInfo = new[] { new BatchKnownEntitiesInfo { EntityType = BatchedEntityType.Guests, KnownRevision = 5, EntityId = bob.Id } }
 				},
-				new SynchronizeSettingsResponse { MaxRevision = 3 }, true).ToJson());
+				new SynchronizeSettingsResponse { MaxRevision = 3, Programs = new[] { program }, OrganizationSettings = new Main.OrganizationSettings { CultureName = "ru-RU", GuestsCheckinMode = Main.GuestsCheckinMode.Card } });
 
 			new PosSynchronizeJob { SynchronizeService = syncService }.Execute(null).Wait();
 
@@ -84,9 +96,27 @@ namespace midaRex.Pos.Synchronization.Tests
 			Assert.True(IsExported());
 			sessionManager.RunTransacted(session =>
 			{
-				Assert.Equal("Bob", Repositories.Guest.TryGetByMainServerId(session, mainGuest.Id).Name);
+				var guest = Repositories.Guest.TryGetByMainServerId(session, bob.Id);
+				Assert.Equal("Bob", guest.Name);
+				var settings = session.GetSingleton<Bo.OrganizationSettings>();
+				Assert.Equal(("ru-RU", Bo.GuestsCheckinMode.Card), (settings.CultureName, settings.GuestsCheckinMode));
+				Assert.Equal(guest.Id, Repositories.MagnetCard.TryGetGuestIdByTrack(session, "T1").GuestId);
+				var wallet = session.Get<UserWallet>(userWallet.Id);
+				Assert.Equal((guest.Id, 10m, Bo.ProgramType.Bonus), (wallet.GuestId, wallet.Balance, wallet.Wallet.Program.ProgramType));
+				var stored = Repositories.Certificate.TryGetByNumber(session, "C1");
+				Assert.Equal((true, true, "lost", guest.Id), (stored.IsDeleted, stored.IsBlocked, stored.BlockReason, stored.GuestId));
 				Assert.Equal(5, Repositories.ExchangeState.GetOrCreateTwoWayExchangeState<GuestsExchangeState>(session).ImportedRevision);
 				Assert.Equal(3, Repositories.ExchangeState.GetOrCreateExchangeState<SettingsExchangeState>(session).ImportedRevision);
+			});
+
+			userWallet.Balance = 25;
+			card.IsDeleted = true;
+			AddBatch("0002.json", new BatchedSynchronizeResponse { Cards = new[] { card }, UserWallets = new[] { userWallet } }, new SynchronizeSettingsResponse());
+			syncService.Synchronize();
+			sessionManager.RunTransacted(session =>
+			{
+				Assert.Null(Repositories.MagnetCard.TryGetGuestIdByTrack(session, "T1"));
+				Assert.Equal(25m, session.Get<UserWallet>(userWallet.Id).Balance);
 			});
 		}
 

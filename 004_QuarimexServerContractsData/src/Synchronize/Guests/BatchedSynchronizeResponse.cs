@@ -16,5 +16,14 @@ namespace Quarimex.Server.Contracts.Data.Synchronize.Guests
 
 		[DataMember(Name = "guests")]
 		public Guest[] Guests { get; set; }
+
+		[DataMember(Name = "cards")]
+		public Card[] Cards { get; set; }
+
+		[DataMember(Name = "userWallets")]
+		public UserWallet[] UserWallets { get; set; }
+
+		[DataMember(Name = "certificates")]
+		public Certificate[] Certificates { get; set; }
 	}
 }

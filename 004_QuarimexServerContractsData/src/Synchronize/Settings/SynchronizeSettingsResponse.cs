@@ -13,5 +13,14 @@ namespace Quarimex.Server.Contracts.Data.Synchronize.Settings
 		/// </summary>
 		[DataMember(Name = "maxRevision")]
 		public long? MaxRevision { get; set; }
+
+		/// <summary>
+		/// Настройки организации; null, если они не изменились.
+		/// </summary>
+		[DataMember(Name = "organizationSettings")]
+		public OrganizationSettings OrganizationSettings { get; set; }
+
+		[DataMember(Name = "programs")]
+		public Program[] Programs { get; set; }
 	}
 }
