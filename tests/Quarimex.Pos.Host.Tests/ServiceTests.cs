@@ -185,6 +185,8 @@ namespace Quarimex.Pos.Host.Tests
 			{
 				restarting.WaitFor("host ready");
 				restarting.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("pos", "secret"));
+				// The synchronization that saved settings start ends before the database is deleted.
+				restarting.WaitFor("Released lock token for Uniform synchronization.");
 				Assert.ThrowsAny<Exception>(() => restarting.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("other", "secret")));
 				Assert.Equal(0, restarting.WaitForExit());
 				Assert.Contains("Recreating database requested from Front", restarting.Log);
