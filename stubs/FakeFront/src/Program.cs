@@ -70,7 +70,14 @@ namespace FakeFront
                 foreach (var signal in signals)
                 {
                     Console.WriteLine("Sending shutdown signal");
-                    signal.Shutdown();
+                    try
+                    {
+                        signal.Shutdown();
+                    }
+                    catch (RemotingException e)
+                    {
+                        Console.WriteLine("Host has gone: {0}", e.Message);
+                    }
                 }
         }
 
