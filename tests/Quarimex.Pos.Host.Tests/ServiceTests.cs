@@ -116,7 +116,7 @@ namespace Quarimex.Pos.Host.Tests
 		[Fact]
 		public void Jobs_RunOnTheirScheduleAndTheServiceStops()
 		{
-			var rolledLog = Path.Combine(PosServiceProcess.BaseDir, "logs", "QuarimexPosHost.log.2000-01-01");
+			var rolledLog = Path.Combine(PosServiceProcess.BaseDir, "logs", "midaRex-full.log.2000-01-01");
 			Directory.CreateDirectory(Path.GetDirectoryName(rolledLog));
 			File.WriteAllText(rolledLog, "old");
 			if (Directory.Exists(LiteDbHelper.RootDirectory))
