@@ -4,7 +4,11 @@ using System.Linq;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
+using LoyaltyProgramEngine.Infrastructure.Data;
 using midaRex.Pos.Synchronization.Services;
+using Quarimex.Pos.Dal.Hibernate;
+using Quarimex.Pos.Dal.Hibernate.Sqlite;
+using Quarimex.Pos.Domain;
 using Xunit;
 
 namespace Quarimex.Pos.Host.Tests
@@ -25,6 +29,23 @@ namespace Quarimex.Pos.Host.Tests
 			{
 				repository.Shutdown();
 			}
+		}
+
+		[Fact]
+		public void Ping_IsNotOfflineWhileMainIsInMaintenance()
+		{
+			var dbFile = Path.Combine(Path.GetTempPath(), $"pos-{Guid.NewGuid()}.db");
+			var sessionManager = new PosHibernateSessionManager(new SqliteVendorSpecificFactory("Data Source=" + dbFile));
+			var state = new PosServerState();
+			var checker = new OfflineStatusChecker(state);
+			sessionManager.RunTransacted(session =>
+			{
+				Assert.True(checker.GetOfflineStatus(session).IsOffline);
+				state.MaintenanceOnMain = true;
+				Assert.False(checker.GetOfflineStatus(session).IsOffline);
+			});
+			sessionManager.SessionFactory.Dispose();
+			File.Delete(dbFile);
 		}
 	}
 }

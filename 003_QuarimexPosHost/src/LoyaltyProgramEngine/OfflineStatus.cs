@@ -34,8 +34,8 @@ namespace LoyaltyProgramEngine.Infrastructure.Data
 {
 	/// <summary>
 	/// Offline status from the synchronization state: offline when the last successful exchange is
-	/// older than main's OfflineThreshold in hours (or there was none); a problem when the last
-	/// exchange failed.
+	/// older than main's OfflineThreshold in hours (or there was none), unless main reports its
+	/// maintenance window; a problem when the last exchange failed.
 	/// </summary>
 	public class OfflineStatusChecker : Actions.Order.IOfflineStatusChecker
 	{
@@ -52,7 +52,7 @@ namespace LoyaltyProgramEngine.Infrastructure.Data
 			var noExchangePeriod = DateTime.Now - info.LastSuccessExchangeTime;
 			return new OfflineStatus
 			{
-				IsOffline = noExchangePeriod == null || noExchangePeriod > TimeSpan.FromHours(PosSettingsManager.OfflineThreshold),
+				IsOffline = !posServerState.MaintenanceOnMain && (noExchangePeriod == null || noExchangePeriod > TimeSpan.FromHours(PosSettingsManager.OfflineThreshold)),
 				LastExchangeDate = info.LastSuccessExchangeTime,
 				NoExchangePeriod = noExchangePeriod,
 				IsProblemProcessingRequest = info.LastErrorExchangeTime > (info.LastSuccessExchangeTime ?? DateTime.MinValue),
