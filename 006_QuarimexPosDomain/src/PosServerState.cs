@@ -22,7 +22,13 @@ namespace Quarimex.Pos.Domain
 			BizDomainToSync = bizDomainToSync;
 			BizPortToSync = bizPortToSync;
 			IsHttpSyncPermitted = isHttpSyncPermitted;
+			SessionStarted?.Invoke(this, EventArgs.Empty);
 		}
+
+		/// <summary>
+		/// Raised by Init once the new session is set.
+		/// </summary>
+		public event EventHandler SessionStarted;
 
 		public string AssemblyVersion { get; private set; }
 

@@ -156,6 +156,9 @@ namespace midaRex.Pos.Synchronization.Tests
 				Assert.False(state.IsSynchronizationEnabled);
 				// Parameters of the wrong type make the command fail; the listener answers with the error.
 				Assert.StartsWith("1 ", push(new ServerCommand { Type = "UploadLogs", CommandParameters = new PosSettingsParameters() }));
+				// A new session (as RecreatePosId starts) is answered on its own queue.
+				state.Init(new Version(state.AssemblyVersion), Guid.NewGuid(), state.SessionId, state.BizDomainToSync, state.BizPortToSync, state.IsHttpSyncPermitted);
+				Assert.StartsWith("0 ", push(new ServerCommand { Type = "StopSynchronization" }));
 			}
 		}
 

@@ -25,6 +25,7 @@ namespace midaRex.Pos.Synchronization.Listener
 		{
 			this.posServerState = posServerState;
 			this.commandsProcessor = commandsProcessor;
+			posServerState.SessionStarted += (sender, args) => Restart();
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using braratroNet.Common.Logging;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
@@ -11,13 +12,14 @@ namespace RabbitMqClient
 	/// <summary>
 	/// Consumes its queue and answers each message to its reply-to queue with the same correlation id.
 	/// A failed request is answered with GetFaultResponse. If the broker cannot be reached at start,
-	/// listening is retried every ReconnectInterval.
+	/// listening is retried every ReconnectInterval. Restart moves it to the queue QueueNameListener names then.
 	/// </summary>
 	public abstract class AbstractRabbitMqListener : IDisposable
 	{
 		private static readonly ILog Log = BraratroBizLogManager.GetLogger(typeof(AbstractRabbitMqListener));
 		private readonly RabbitMqConnectionContainer connectionContainer;
 		private readonly bool autoAck;
+		private readonly object syncObj = new object();
 		private IModel channel;
 		private Timer retryTimer;
 
@@ -47,7 +49,7 @@ namespace RabbitMqClient
 				var model = connectionContainer.CreateModel();
 				model.QueueDeclare(queueName, QueueDurable, false, AutoDelete, null);
 				var consumer = new EventingBasicConsumer(model);
-				consumer.Received += (sender, args) => OnReceived(model, queueName, args);
+				consumer.Received += (sender, args) => { lock (syncObj) OnReceived(model, queueName, args); };
 				model.BasicConsume(queueName, autoAck, consumer);
 				channel = model;
 				Log.Debug($"Listening on queue {queueName}.");
@@ -82,6 +84,24 @@ namespace RabbitMqClient
 			}
 			if (!autoAck)
 				model.BasicAck(args.DeliveryTag, false);
+		}
+
+		/// <summary>
+		/// Listens anew once the message in hand (if any) is answered; a listener that is not listening
+		/// reads the queue name when its start or retry comes.
+		/// </summary>
+		public void Restart()
+		{
+			Task.Run(() =>
+			{
+				lock (syncObj)
+				{
+					if (channel == null)
+						return;
+					Stop();
+					Start();
+				}
+			});
 		}
 
 		public void Stop()
