@@ -51,15 +51,14 @@ namespace Quarimex.Pos.Dal.Hibernate
 		public void Import(ISession session, Guid id, Guest guest, Wallet wallet, decimal balance, int lastModifiedHash, bool isDeleted)
 		{
 			var userWallet = session.Get<UserWallet>(id);
-			if (userWallet == null)
-			{
-				userWallet = new UserWallet { Id = id };
-				Add(session, userWallet);
-			}
+			var isNew = userWallet == null;
+			userWallet = userWallet ?? new UserWallet { Id = id };
 			userWallet.Guest = guest;
 			userWallet.Wallet = wallet;
 			userWallet.Balance = balance;
 			userWallet.IsDeleted = isDeleted;
+			if (isNew)
+				Add(session, userWallet);
 		}
 
 		public RefillWalletFromOrderTransaction RefillFromOrder(ISession session, UserWallet userWallet, Guid? marketingCampainId, decimal sum,

@@ -53,20 +53,21 @@ namespace midaRex.Pos.Synchronization.Processor
 		private static void ImportOrganizationSettings(ISession session, Settings.OrganizationSettings dto)
 		{
 			var settings = session.TryGetSingleton<OrganizationSettings>();
-			if (settings == null)
-				session.Save(settings = new OrganizationSettings { Id = Guid.NewGuid() });
+			var isNew = settings == null;
+			settings = settings ?? new OrganizationSettings { Id = Guid.NewGuid() };
 			settings.Name = dto.Name;
 			settings.CultureName = dto.CultureName;
 			settings.CurrencyIsoName = dto.CurrencyIsoName;
 			settings.GuestsCheckinMode = (GuestsCheckinMode) dto.GuestsCheckinMode;
+			if (isNew)
+				session.Save(settings);
 		}
 
 		private static void ImportProgram(ISession session, Settings.Program dto)
 		{
-			var program = GetOrAdd(session, dto.Id, () => new Program());
-			program.ProgramType = (ProgramType) dto.ProgramType;
+			var program = Store(session, dto.Id, () => new Program(), p => p.ProgramType = (ProgramType) dto.ProgramType);
 			foreach (var walletId in dto.WalletIds ?? new Guid[0])
-				GetOrAdd(session, walletId, () => new Wallet()).Program = program;
+				Store(session, walletId, () => new Wallet(), wallet => wallet.Program = program);
 		}
 
 		private static void ImportGuest(ISession session, Quarimex.Server.Contracts.Data.Synchronize.Guests.Guest dto)
@@ -88,11 +89,13 @@ namespace midaRex.Pos.Synchronization.Processor
 		private static void ImportCard(ISession session, Card dto)
 		{
 			var guest = Repositories.Guest.GetByMainServerId(session, dto.GuestId);
-			var card = GetOrAdd(session, dto.Id, () => new MagnetCard(dto.Track, dto.Number, guest));
-			card.Track = dto.Track;
-			card.Number = dto.Number;
-			card.Guest = guest;
-			SetDeleted(card, dto.IsDeleted);
+			Store(session, dto.Id, () => new MagnetCard(dto.Track, dto.Number, guest), card =>
+			{
+				card.Track = dto.Track;
+				card.Number = dto.Number;
+				card.Guest = guest;
+				SetDeleted(card, dto.IsDeleted);
+			});
 		}
 
 		private static void ImportUserWallet(ISession session, Quarimex.Server.Contracts.Data.Synchronize.Guests.UserWallet dto)
@@ -103,30 +106,37 @@ namespace midaRex.Pos.Synchronization.Processor
 
 		private static void ImportCertificate(ISession session, Quarimex.Server.Contracts.Data.Synchronize.Guests.Certificate dto)
 		{
-			var certificate = GetOrAdd(session, dto.Id, () => new BoCertificate.Certificate(dto.Id, dto.Series, dto.Number,
-				(BoCertificate.CertificateType) dto.Type, (BoCertificate.CertificateStatus) dto.Status, dto.IssueDate, dto.Nominal, dto.Balance, dto.LifeTimeDays));
-			certificate.Status = (BoCertificate.CertificateStatus) dto.Status;
-			certificate.Balance = dto.Balance;
-			certificate.LifeTimeDays = dto.LifeTimeDays;
-			certificate.ActivationDate = dto.ActivationDate;
-			certificate.BlockDate = dto.BlockDate;
-			certificate.BlockReason = dto.BlockReason;
-			certificate.GuestId = dto.GuestId.HasValue ? Repositories.Guest.GetByMainServerId(session, dto.GuestId.Value).Id : (Guid?) null;
-			SetDeleted(certificate, dto.IsDeleted);
+			var guestId = dto.GuestId.HasValue ? Repositories.Guest.GetByMainServerId(session, dto.GuestId.Value).Id : (Guid?) null;
+			Store(session, dto.Id, () => new BoCertificate.Certificate(dto.Id, dto.Series, dto.Number,
+				(BoCertificate.CertificateType) dto.Type, (BoCertificate.CertificateStatus) dto.Status, dto.IssueDate, dto.Nominal, dto.Balance, dto.LifeTimeDays), certificate =>
+			{
+				certificate.Status = (BoCertificate.CertificateStatus) dto.Status;
+				certificate.Balance = dto.Balance;
+				certificate.LifeTimeDays = dto.LifeTimeDays;
+				certificate.ActivationDate = dto.ActivationDate;
+				certificate.BlockDate = dto.BlockDate;
+				certificate.BlockReason = dto.BlockReason;
+				certificate.GuestId = guestId;
+				SetDeleted(certificate, dto.IsDeleted);
+			});
 		}
 
 		/// <summary>
-		/// The stored entity with this id, or a new one with it, saved in the session.
+		/// Sets main's values on the stored entity with this id, or on a new one, which is saved
+		/// only then, so that it is written once.
 		/// </summary>
-		private static T GetOrAdd<T>(ISession session, Guid id, Func<T> create) where T : BaseEntity
+		private static T Store<T>(ISession session, Guid id, Func<T> create, Action<T> set) where T : BaseEntity
 		{
 			var entity = session.Get<T>(id);
-			if (entity == null)
+			var isNew = entity == null;
+			if (isNew)
 			{
 				entity = create();
 				entity.Id = id;
-				session.Save(entity);
 			}
+			set(entity);
+			if (isNew)
+				session.Save(entity);
 			return entity;
 		}
 
