@@ -22,13 +22,18 @@ namespace Brarovo.Front.Api.Host
 		
 		public static void ForceShutdownIn(TimeSpan timeout)
         {
-            GC.KeepAlive(new Timer(OnHangDetected, null, timeout, TimeSpan.FromMilliseconds(-1)));
+            hangTimer = new Timer(OnHangDetected, null, timeout, TimeSpan.FromMilliseconds(-1));
         }
 
         private static void OnHangDetected(object state)
         {
             Environment.Exit(-1);
         }
+
+        /// <summary>
+        /// Keeps the timer rooted until it fires.
+        /// </summary>
+        private static Timer hangTimer;
 
     }
 }

@@ -83,7 +83,7 @@ namespace Brarovo.Front.Api.Host
         private void Validate()
         {
             if (String.IsNullOrEmpty(AssemblyPath))
-                throw new InvalidOperationException();
+                throw new CommandLineException("Missing required option '-a|--assembly'.");
 
             if (PluginName == null)
             {

@@ -281,7 +281,7 @@ namespace Brarovo.Front.Api.Host
 		          string ipcChannelName = String.Format("Brarovo.Front.Api.Host-{0}",
 		              Process.GetCurrentProcess().Id);
 
-		          var everyoneNtAccount = new SecurityIdentifier(WellKnownSidType.WorldSid, null).Translate(typeof(NTAccount));
+		          var currentUserNtAccount = new NTAccount(WindowsIdentity.GetCurrent().Name); // the front that starts the host runs as this user
  
 		          IDictionary clientProps = new Hashtable();
 		          clientProps["name"] = ipcChannelName;
@@ -290,7 +290,7 @@ namespace Brarovo.Front.Api.Host
 		          clientProps["includeVersions"] = false;
 		          clientProps["strictBinding"] = false;
 		          clientProps["secure"] = true;
-		          clientProps["authorizedGroup"] = everyoneNtAccount.Value;
+		          clientProps["authorizedGroup"] = currentUserNtAccount.Value;
 		          clientProps["typeFilterLevel"] = "Full";
 		          clientProps["exclusiveAddressUse"] = true;
 		          clientProps["connectionTimeout"] = (int) IpcPortConnectionTimeout.TotalMilliseconds;
