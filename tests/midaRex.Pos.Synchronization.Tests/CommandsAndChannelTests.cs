@@ -89,7 +89,9 @@ namespace midaRex.Pos.Synchronization.Tests
 		[Fact]
 		public void FetchedCommandsAreProcessed()
 		{
+			// The reset answers an error (no database here); the commands after it still run.
 			main.SetCommands(
+				new ServerCommand { Type = "ResetExchangeRevisions", Revision = 6 },
 				new ServerCommand { Type = "StopSynchronization", Revision = 7 },
 				new ServerCommand { Type = "PosSettings", Revision = 8, CommandParameters = new PosSettingsParameters { OfflineThreshold = 12 } },
 				new ServerCommand { Type = "NoSuchCommand", Revision = 9 });
@@ -99,7 +101,7 @@ namespace midaRex.Pos.Synchronization.Tests
 			try
 			{
 				var commands = main.Client(state, mq).GetServerCommands(CommandsRequest(state)).Commands;
-				Assert.Equal(ResponseStatus.Success, Processor().ProcessServerCommands(commands, state).Status);
+				Assert.Equal(ResponseStatus.Failed, Processor().ProcessServerCommands(commands, state).Status);
 				Assert.False(state.IsSynchronizationEnabled);
 				Assert.Equal(12, PosSettingsManager.OfflineThreshold);
 				Assert.Equal(8, state.KnownCommandsRevision);
@@ -128,10 +130,10 @@ namespace midaRex.Pos.Synchronization.Tests
 			parameters.MaxSizeMb = 0;
 			Assert.Equal(ResponseStatus.Failed, Processor().ProcessServerCommands(upload, state).Status);
 
-			// The installer served by main is MainServer.exe, which fails where it lands (without its libraries).
+			// The installer served by main is MainServer.exe, which carries no signature and is not run.
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MainServer.exe"), Path.Combine(main.Dir, "files", "installer.exe"));
 			var update = new ServerCommand { Type = "UpdateVersion", CommandParameters = new UpdateVersionParameters { InstallerDownloadLink = main.Url("files/installer.exe") } };
-			Assert.StartsWith("Pos failed to update with code: ", Processor().ProcessServerCommands(new[] { update }, state).ErrorText);
+			Assert.StartsWith("Installer has no valid signature", Processor().ProcessServerCommands(new[] { update }, state).ErrorText);
 		}
 
 		[Fact]

@@ -50,12 +50,13 @@ namespace midaRex.Pos.Synchronization.Clients
 
 		/// <summary>
 		/// Keeps the scheme and path of the configured host but swaps in the domain and port from
-		/// the server state. A new HttpClient is built on each fallback.
+		/// the server state. The HttpClient is built again only when that address changes.
 		/// </summary>
 		private void CreateHttpClient(string mainServerHost, string domain, int port)
 		{
 			var serverUri = new UriBuilder(new Uri(mainServerHost)) { Host = domain, Port = port }.Uri;
-			httpClient = CreateHttpClientInternal(serverUri);
+			if (httpClient == null || httpClient.BaseAddress != serverUri)
+				httpClient = CreateHttpClientInternal(serverUri);
 		}
 
 		/// <summary>
@@ -216,11 +217,11 @@ namespace midaRex.Pos.Synchronization.Clients
 					logger: new RmqSimpleLogger(log, command.ToString(), request.CorrelationId),
 					uploadQueueDurable: uploadQueueDurable,
 					verifyResonseQueueExisting:true, expires:false);
+				posServerState.IsRabbitMqAvailable = true;
 			}
 			catch (RabbitMqConnectionException exception)
 			{
-				// Marked unavailable before the HTTP attempt. If that attempt succeeds, the flag
-				// is set back to true further down, even though the broker failed.
+				// Marked unavailable before the HTTP attempt; it stays so if that attempt succeeds.
 				posServerState.IsRabbitMqAvailable = false;
 
 				if (posServerState.IsHttpSyncPermitted)
@@ -247,7 +248,6 @@ namespace midaRex.Pos.Synchronization.Clients
 				else
 					throw;
 			}
-			posServerState.IsRabbitMqAvailable = true;
 
 			if (result == null)
 			{

@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using Quarimex.Pos.Domain;
 using Quarimex.Pos.Domain.BO;
@@ -39,6 +41,7 @@ namespace midaRex.Pos.Synchronization.Services
 
         public CommandsResponse ProcessServerCommands(IEnumerable<ServerCommand> serverCommands, PosServerState posState)
         {
+            CommandsResponse response = null;
             foreach (var command in serverCommands)
             {
                 ServerCommandType commandType;
@@ -65,16 +68,20 @@ namespace midaRex.Pos.Synchronization.Services
                         ChangePosId(posState, command);
                         break;
                     case ServerCommandType.UploadLogs:
-                        return UploadLogs(posState, command);
+                        response = UploadLogs(posState, command);
+                        break;
                     case ServerCommandType.ConfigureSentry:
                         ConfigureSentry(command);
                         break;
                     case ServerCommandType.UpdateVersion:
-                        return UpdateVersion(posState, command);
+                        response = UpdateVersion(posState, command);
+                        break;
                     case ServerCommandType.UploadDatabase:
-                        return UploadDatabase(command);
+                        response = UploadDatabase(command);
+                        break;
                     case ServerCommandType.ResetExchangeRevisions:
-                        return ResetExchangeState(command);
+                        response = ResetExchangeState(command);
+                        break;
                     case ServerCommandType.PosSettings:
                         UseSettingsFromMain(command);
                         break;
@@ -87,7 +94,7 @@ namespace midaRex.Pos.Synchronization.Services
                     posState.KnownCommandsRevision = command.Revision.Value;
             }
 
-            return CommandsResponse.Create();
+            return response ?? CommandsResponse.Create();
         }
 
         private void ChangePosId(PosServerState posState, ServerCommand command)
@@ -233,12 +240,24 @@ namespace midaRex.Pos.Synchronization.Services
             if (parameters.InstallerSignature.IsNullOrEmpty())
             {
                 //в случае, если installer не подписан 
-                var process = parameters.CommandLineParameters != null ? Process.Start(installerPath, parameters.CommandLineParameters) : Process.Start(installerPath);
-
-                process.WaitForExit();
-                if (process.ExitCode != 0)
+                // it is run only when the file itself is signed (Authenticode) by a trusted publisher
+                try
                 {
-                    return CommandsResponse.CreateError("Pos failed to update with code: " + process.ExitCode);
+                    if (!new X509Certificate2(X509Certificate.CreateFromSignedFile(installerPath)).Verify())
+                        return CommandsResponse.CreateError("Installer is not signed by a trusted publisher.");
+                }
+                catch (CryptographicException e)
+                {
+                    Log.Error(string.Format("Installer {0} has no valid signature", installerPath), e);
+                    return CommandsResponse.CreateError("Installer has no valid signature: " + e.Message);
+                }
+                using (var process = parameters.CommandLineParameters != null ? Process.Start(installerPath, parameters.CommandLineParameters) : Process.Start(installerPath))
+                {
+                    process.WaitForExit();
+                    if (process.ExitCode != 0)
+                    {
+                        return CommandsResponse.CreateError("Pos failed to update with code: " + process.ExitCode);
+                    }
                 }
                 return CommandsResponse.Create();
             }

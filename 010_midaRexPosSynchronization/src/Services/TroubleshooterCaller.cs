@@ -28,7 +28,15 @@ namespace midaRex.Pos.Synchronization.Services
             Channel = _channelFactory.CreateChannel();
             wcfChannel = (IChannel) Channel;
             // Opening in the constructor means a missing pipe fails here, not at the first call.
-            wcfChannel.Open();
+            try
+            {
+                wcfChannel.Open();
+            }
+            catch
+            {
+                _channelFactory.Abort();
+                throw;
+            }
         }
 
         public bool IsAlive()
@@ -76,6 +84,10 @@ namespace midaRex.Pos.Synchronization.Services
             {
                 wcfChannel.Abort();
                 throw;
+            }
+            finally
+            {
+                _channelFactory.Abort();
             }
         }
     }
