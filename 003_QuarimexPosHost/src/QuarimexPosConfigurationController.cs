@@ -334,8 +334,8 @@ namespace Quarimex.Pos.Host
                 var currentSettings = session.TryGetSingleton<PosSettings>();
                 if (currentSettings == null)
                 {
-                    Log.Warn("PosSettings singleton is not initialized, skipping authentication.");
-                    return new LoginPasswordCheckResult(true, "PosSettings singleton is not initialized, skipping authentication.");
+                    Log.Warn("PosSettings singleton is not initialized, authentication failed.");
+                    return new LoginPasswordCheckResult(false, "PosSettings singleton is not initialized, authentication failed.");
                 }
 
                 if (!string.Equals(currentSettings.Login, login, StringComparison.OrdinalIgnoreCase))

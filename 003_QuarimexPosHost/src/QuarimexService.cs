@@ -51,9 +51,9 @@ namespace Quarimex.Pos.Host
                         AdditionalSpringConfigNames,
                         additionalSpringApplicationContext)
                     .ContinueWith(
-                        _ => ConfigurationHelper.DisableSpringLog(),
+                        t => { t.Wait(); ConfigurationHelper.DisableSpringLog(); },
                         CancellationToken.Token,
-                        TaskContinuationOptions.OnlyOnRanToCompletion,
+                        TaskContinuationOptions.None,
                         TaskScheduler.Current)
                     .Wait();
 

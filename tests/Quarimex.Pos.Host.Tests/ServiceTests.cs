@@ -179,11 +179,22 @@ namespace Quarimex.Pos.Host.Tests
 		}
 
 		[Fact]
+		public void Start_LogsWhyTheConfigurationFailed()
+		{
+			using (var failing = new PosServiceProcess(settings: new Dictionary<string, string> { ["ConnectionString"] = "Data Source=/nonexistent/pos.db" }))
+			{
+				failing.WaitFor("Context not created.");
+				Assert.Matches("starting midaRexPOS service\\.\\s+[^\\n]*Unable to open the database file", failing.Log);
+			}
+		}
+
+		[Fact]
 		public void UpdateSettings_WithAnotherLoginRecreatesTheDatabaseAndExits()
 		{
 			using (var restarting = new PosServiceProcess())
 			{
 				restarting.WaitFor("host ready");
+				Assert.ThrowsAny<FaultException>(() => restarting.Client<IQuarimexPosConfigurationService>().BackupLocalDbInstance("pos", "secret"));
 				restarting.Client<IQuarimexPosConfigurationService>().UpdateSettings(ServiceTests.SettingsDto("pos", "secret"));
 				// The synchronization that saved settings start ends before the database is deleted.
 				restarting.WaitFor("Released lock token for Uniform synchronization.");
