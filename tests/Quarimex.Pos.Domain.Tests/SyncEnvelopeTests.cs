@@ -1,6 +1,7 @@
 using System;
 using braratroNet.Common;
 using Quarimex.Server.Contracts.Data.Synchronize;
+using Quarimex.Server.Contracts.Data.Synchronize.Coupons;
 using Quarimex.Server.Contracts.Data.Synchronize.Guests;
 using Quarimex.Server.Contracts.Data.Synchronize.PosToMain;
 using Quarimex.Server.Contracts.Data.Synchronize.Settings;
@@ -30,6 +31,10 @@ namespace Quarimex.Pos.Domain.Tests
 			Assert.NotNull(body.Settings);
 			// Uncompressed JSON bodies (the other methods) pass through unchanged.
 			Assert.Equal(request.ToJson(), request.ToJson().UncompressJsonIfNeeded());
+			// Coupon contracts go by their member names too.
+			var coupons = new CouponSeries { Coupons = new[] { new Coupon() } }.ToJson();
+			Assert.Contains("\"whenCreated\"", coupons);
+			Assert.Contains("\"couponSerieId\"", coupons);
 		}
 	}
 }

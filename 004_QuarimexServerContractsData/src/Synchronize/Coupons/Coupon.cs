@@ -3,10 +3,7 @@ using System.Runtime.Serialization;
 
 namespace Quarimex.Server.Contracts.Data.Synchronize.Coupons
 {
-	/// <summary>
-	/// No DataContract attribute: the DataMember names apply only when a data contract serializer
-	/// treats the type as a contract.
-	/// </summary>
+	[DataContract]
 	public class Coupon
 	{
 		[DataMember(Name = "id", IsRequired = true)]

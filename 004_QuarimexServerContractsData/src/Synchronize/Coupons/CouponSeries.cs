@@ -3,9 +3,7 @@ using System.Runtime.Serialization;
 
 namespace Quarimex.Server.Contracts.Data.Synchronize.Coupons
 {
-	/// <summary>
-	/// No DataContract attribute; member names apply only under a data contract serializer.
-	/// </summary>
+	[DataContract]
 	public class CouponSeries
 	{
 		[DataMember(Name = "id", IsRequired = true)]
