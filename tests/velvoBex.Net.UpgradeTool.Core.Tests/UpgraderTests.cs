@@ -56,9 +56,10 @@ namespace velvoBex.Net.UpgradeTool.Core.Tests
         [InlineData("2.2.169.51343", "preliminaryPaymentItems", "wasPrepayed")]
         [InlineData("1.5.6233.43583", "fixedSimpleModifiers", "wasPrepayed")]
         [InlineData("2.2.20021.53118", "preliminaryPaymentItems", "fixedSimpleModifiers")]
-        public void VersionHoldsRulesCommittedOnItsLineOrElseOnTrunkBeforeIt(string version, string added, string notAdded)
+        [InlineData("2.2.169.51343", "preliminaryPaymentItems", "processingStatus", Cls + "DeliveryOrder")]
+        public void VersionHoldsRulesCommittedOnItsLineOrElseOnTrunkBeforeIt(string version, string added, string notAdded, string type = Order)
         {
-            var xml = Xml(Upgrade(new UpgradeStartPoint(BraratroVersion.Parse(version)), new Entity(Guid.NewGuid(), Order, OldOrder)));
+            var xml = Xml(Upgrade(new UpgradeStartPoint(BraratroVersion.Parse(version)), new Entity(Guid.NewGuid(), type, OldOrder)));
 
             Assert.NotNull(xml.Descendants(added).SingleOrDefault());
             Assert.Empty(xml.Descendants(notAdded));

@@ -28,7 +28,8 @@ namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules
             {
                 "Brarovo.CashServer.Data.TableServiceOrder",
                 "Brarovo.CashServer.Data.FastFoodOrder",
-                "Brarovo.CashServer.Data.PetroleumOrder"
+                "Brarovo.CashServer.Data.PetroleumOrder",
+                "Brarovo.CashServer.Data.DeliveryOrder"
             };
 
         public UpgradeRuleCommits CommitInfos
