@@ -122,7 +122,7 @@ namespace Brarovo.TAPI {
             {
                 // The settings dictionary is copied, so changing the settings object later does
                 // not affect which lines are watched.
-                this.observableLines = new Dictionary<string, string>(tapiSettings.ObservableLines);
+                this.observableLines = new Dictionary<string, string>(tapiSettings.ObservableLines, StringComparer.InvariantCultureIgnoreCase);
             }
         }
 
@@ -269,9 +269,8 @@ namespace Brarovo.TAPI {
                             if (this.filterType == TapiLinesFilterType.HARDCODE)
                             {
                                 // In HARDCODE mode the configured value is the display name for
-                                // the line. The lookup uses the dictionary's default comparer, so
-                                // it is case-sensitive, while NeedToMonitorLine matches names
-                                // ignoring case. When the lookup fails, the raw line name is used.
+                                // the line. The lookup ignores case, as NeedToMonitorLine does.
+                                // When the lookup fails, the raw line name is used.
                                 if (!this.observableLines.TryGetValue(call.Line.Name, out lineName))
                                 {
                                     lineName = call.Line.Name;
@@ -393,10 +392,9 @@ namespace Brarovo.TAPI {
 
         private void LogWithCallInfo(TapiCall call, string text, bool error = false)
         {
-            // The line name and call id go in as format arguments {0} and {1}, and the text is
-            // appended to the format string itself, so any braces inside the text are read as
-            // format items.
-            string logString = string.Format("{0} {1} " + text, call.Line.Name, call.Id);
+            // The line name, call id and text go in as format arguments, so braces inside the text
+            // are kept as they are.
+            string logString = string.Format("{0} {1} {2}", call.Line.Name, call.Id, text);
             if (error)
             {
                 log.Error(logString);

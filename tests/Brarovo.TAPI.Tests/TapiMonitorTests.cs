@@ -33,10 +33,12 @@ namespace Brarovo.TAPI.Tests
                 Call(0, 7, CallState.Ringback);
                 Call(0, 7, CallState.Connected);
                 Call(0, 7, CallState.Idle);
+                Call(0, 8, CallState.Ringback, "{495}");
             }
 
-            Assert.Equal(3, events.Count);
-            Assert.All(events, e => Assert.Same(events[0], e));
+            Assert.Equal(4, events.Count);
+            Assert.All(events.Take(3), e => Assert.Same(events[0], e));
+            Assert.Equal("+7 {495}", events[3].PhoneNumber);
             var call = events[0];
             Assert.Equal(new object[] { 7, "+7 4951234567", "Reception", 1, IncomingCallState.Idle, "102" },
                 new object[] { call.CallId, call.PhoneNumber, call.ParentLineName, call.ParrentLineId, call.CallState, call.ConnectedLine });
