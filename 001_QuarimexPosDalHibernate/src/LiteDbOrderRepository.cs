@@ -35,9 +35,9 @@ namespace Quarimex.Pos.Dal.Hibernate
 
         /// <summary>
         /// Static, so all instances share one lock: readers run together, and backup holds it
-        /// alone.
+        /// alone. Recursive, so a holder of the write lock (an encryption switch) adds orders.
         /// </summary>
-        private static readonly ReaderWriterLockSlim LockSlim = new ReaderWriterLockSlim();
+        private static readonly ReaderWriterLockSlim LockSlim = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
         public LiteDbOrderRepository()
         {
             dataBaseDir = LiteDbHelper.GetDatabaseDirectory();
@@ -77,7 +77,15 @@ namespace Quarimex.Pos.Dal.Hibernate
         public void BackupAndDeleteDataBase()
         {
             var backupPath = $"{dataBaseDirBackup}_{DateTime.Now.ToString(CommonConstants.FileNameDateTimeFormat)}";
-            BackupAndDeleteDataBaseInternal(backupPath);
+            LockSlim.EnterWriteLock();
+            try
+            {
+                BackupAndDeleteDataBaseInternal(backupPath);
+            }
+            finally
+            {
+                LockSlim.ExitWriteLock();
+            }
         }
 
         /// <summary>
@@ -87,6 +95,8 @@ namespace Quarimex.Pos.Dal.Hibernate
         private void BackupAndDeleteDataBaseInternal(string path)
         {
             databases.ForEach(d => d.Dispose());
+            // Closed files are opened again by the next Initialize.
+            databases = null;
             
             if (!Directory.Exists(dataBaseDir))
             {
@@ -114,6 +124,7 @@ namespace Quarimex.Pos.Dal.Hibernate
             catch (Exception ex)
             {
                 Log.ErrorFormat("Error has occured while backuping liteDB: {0}", ex.Message);
+                throw;
             }
             finally
             {
@@ -166,26 +177,37 @@ namespace Quarimex.Pos.Dal.Hibernate
             var tempPath = $"{dataBaseDirBackup}_for_encryption";
             Log.InfoFormat("{0} encryption for LiteDb...", enable ? "Enabling" : "Disabling");
 
-            RestoreDatabaseIfErrorOccur(tempPath);
+            // The files are swapped under the write lock, as in BackupDatabase.
+            LockSlim.EnterWriteLock();
+            try
+            {
+                // Files still open are closed first: they are opened in exclusive mode.
+                Dispose();
+                RestoreDatabaseIfErrorOccur(tempPath);
 
-            // Opens the files with the password they hold now: none while enabling, the old
-            // password while disabling.
-            IntializeDataBase( enable? null: password);
-            var existingOrders = databases
-                .SelectMany(db => db.GetCollection<PosOrder>().FindAll())
-                .ToList();
-            Log.InfoFormat("Found {0} existing orders", existingOrders.Count);
+                // Opens the files with the password they hold now: none while enabling, the old
+                // password while disabling.
+                IntializeDataBase( enable? null: password);
+                var existingOrders = databases
+                    .SelectMany(db => db.GetCollection<PosOrder>().FindAll())
+                    .ToList();
+                Log.InfoFormat("Found {0} existing orders", existingOrders.Count);
 
-            // Closes and moves the old files away, so new files can be created with the new
-            // password.
-            BackupAndDeleteDataBaseInternal(tempPath);
+                // Closes and moves the old files away, so new files can be created with the new
+                // password.
+                BackupAndDeleteDataBaseInternal(tempPath);
 
-            IntializeDataBase( enable? password: null);
-            existingOrders.ForEach(o => Add(o));
+                IntializeDataBase( enable? password: null);
+                existingOrders.ForEach(o => Add(o));
 
-            // The temporary copy is removed only after all orders are rewritten. Up to that point
-            // a restart can still restore from it.
-            Directory.Delete(tempPath, true);
+                // The temporary copy is removed only after all orders are rewritten. Up to that point
+                // a restart can still restore from it.
+                Directory.Delete(tempPath, true);
+            }
+            finally
+            {
+                LockSlim.ExitWriteLock();
+            }
 
             Log.InfoFormat("Encryption {0} successfully", enable ? "enabled" : "disabled");
         }
@@ -304,7 +326,7 @@ namespace Quarimex.Pos.Dal.Hibernate
             {
                 // The same number can exist in several files, so the match with the highest
                 // revision is taken.
-                return databases.Select(db => db.GetCollection<PosOrder>(CollectionName).FindOne(x => x.Number == orderNumber)).Where(x => x != null)
+                return databases.SelectMany(db => db.GetCollection<PosOrder>(CollectionName).Find(x => x.Number == orderNumber)).Where(x => x != null)
                     .OrderByDescending(x => x.Revision)
                     .ToList()
                     .FirstOrDefault();

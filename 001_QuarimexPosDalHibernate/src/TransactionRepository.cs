@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -56,7 +57,7 @@ namespace Quarimex.Pos.Dal.Hibernate
         /// Cache of formatted SQL per program type, filled lazily by
         /// GetNotSentWalletTransactionsSumSql under a lock on this dictionary.
         /// </summary>
-        private readonly Dictionary<ProgramType, string> notSentBalanceTransactionsSumSql = new Dictionary<ProgramType, string>();
+        private readonly ConcurrentDictionary<ProgramType, string> notSentBalanceTransactionsSumSql = new ConcurrentDictionary<ProgramType, string>();
 		#endregion
 
 		static TransactionRepository()
@@ -340,9 +341,8 @@ namespace Quarimex.Pos.Dal.Hibernate
 		private string GetNotSentWalletTransactionsSumSql(ISession session, ProgramType programType)
 		{
 			string res;
-			// Double-checked lookup: the first read is unlocked for speed, the second under the
-			// lock keeps two threads from both adding the same key, which would make
-			// Dictionary.Add throw.
+			// Double-checked lookup: the first read is unlocked (the dictionary is concurrent), the
+			// second under the lock keeps two threads from both building the same key.
 			if (this.notSentBalanceTransactionsSumSql.TryGetValue(programType, out res))
 				return res;
 			lock (this.notSentBalanceTransactionsSumSql)
@@ -381,7 +381,7 @@ namespace Quarimex.Pos.Dal.Hibernate
 								typeof(CancelRefillWalletFromOrderTransaction),
 							}.Select(subclass => string.Format("'{0}'", session.GetDiscriminatorValue(subclass)))
 						));
-				this.notSentBalanceTransactionsSumSql.Add(programType, res);
+				this.notSentBalanceTransactionsSumSql.TryAdd(programType, res);
 			}
 
 			return res;

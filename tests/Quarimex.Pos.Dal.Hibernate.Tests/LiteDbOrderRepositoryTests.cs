@@ -16,9 +16,9 @@ namespace Quarimex.Pos.Dal.Hibernate.Tests
 		private static readonly DateTimeOffset Opened = new DateTimeOffset(2026, 3, 1, 10, 0, 0, TimeSpan.FromHours(3));
 		private IOrderRepository orders => Repositories.Order;
 
-		private PosOrder Add(int number, Guid? guestId = null, bool closed = true, int daysAgo = 0) => orders.Add(new PosOrder
+		private PosOrder Add(int number, Guid? guestId = null, bool closed = true, int daysAgo = 0, Guid? id = null) => orders.Add(new PosOrder
 		{
-			Id = Guid.NewGuid(), Number = number, GuestId = guestId, OpenTime = SystemTime.NowOffset.AddDays(-daysAgo),
+			Id = id ?? Guid.NewGuid(), Number = number, GuestId = guestId, OpenTime = SystemTime.NowOffset.AddDays(-daysAgo),
 			CloseTime = closed ? Opened : (DateTimeOffset?)null
 		});
 
@@ -37,8 +37,10 @@ namespace Quarimex.Pos.Dal.Hibernate.Tests
 		public void OrdersAreStoredWithGrowingRevisionsAndFoundAgain()
 		{
 			var guestId = Guid.NewGuid();
-			var first = Add(7, guestId, daysAgo: 40);
-			var second = Add(7, guestId);
+			// Both in the same file (first byte 0), where the later change of number 7 is found.
+			var first = Add(7, guestId, daysAgo: 40, id: new Guid("00000000-0000-0000-0000-000000000001"));
+			var second = Add(7, guestId, id: new Guid("00000000-0000-0000-0000-000000000002"));
+			Assert.Equal(second.Id, orders.TryGetLastByNumber(7).Id);
 			first.Sum = 12.5m;
 			orders.Update(first);
 
@@ -74,12 +76,10 @@ namespace Quarimex.Pos.Dal.Hibernate.Tests
 		[Fact]
 		public void EncryptionAndBackupsKeepTheOrders()
 		{
-			// Encryption is switched at start, on closed files.
+			// Encryption is switched on open files.
 			var order = Add(1);
-			orders.Dispose();
 			orders.EnableEncryption("secret");
 			Assert.Equal(order.Id, orders.GetAll().Single().Id);
-			orders.Dispose();
 			orders.DisableEncryption("secret");
 			Assert.Equal(order.Id, orders.GetAll().Single().Id);
 
@@ -90,6 +90,8 @@ namespace Quarimex.Pos.Dal.Hibernate.Tests
 			orders.BackupAndDeleteDataBase();
 			Assert.False(Directory.Exists(LiteDbHelper.GetDatabaseDirectory()));
 			Assert.Single(Directory.GetDirectories(LiteDbHelper.RootDirectory), d => d.StartsWith(LiteDbHelper.GetDatabaseBackupDirectory() + "_"));
+			orders.Initialize(null);
+			Assert.Empty(orders.GetAll());
 		}
 	}
 }
