@@ -251,7 +251,7 @@ namespace Quarimex.Pos.Host
 				return null;
 			}
 			var dto = certificate.ToCardDataExternalDto(string.Format("{0} {1}", guest?.LastName, guest?.Name).Trim());
-			var result = new CertificateInfoResult(guest?.ToDto((Guest)null), certificate.Balance, dto);
+			var result = new CertificateInfoResult(guest?.ToDto(null), certificate.Balance, dto);
 			Log.Info(string.Format("{0}, {1}: {2}", "GetCertificateInfo", request.Number, result));
 			return result;
 		}
@@ -328,7 +328,7 @@ namespace Quarimex.Pos.Host
 		private AuthorizeResult TryFindGuestInternal(ISession session, AuthData authData)
 		{
 			var result = TryFindGuestInternalAndReturnAuthGuestResult(session, authData);
-			return new AuthorizeResult(result.Guest?.ToDto((Guest)null), result.CardTrack, result.CardNumber);
+			return new AuthorizeResult(result.Guest?.ToDto(null), result.CardTrack, result.CardNumber);
 		}
 
 		private AuthGuestResult TryFindGuestInternalAndReturnAuthGuestResult(ISession session, AuthData authData)
