@@ -295,12 +295,12 @@ namespace Quarimex.Pos.Dal.Hibernate
         {
             return CallSafe(() =>
             {
-                var PosOrder = GetCollection(id).FindById(id);
-                if (PosOrder == null)
+                var posOrder = GetCollection(id).FindById(id);
+                if (posOrder == null)
                 {
                     throw new DataAccessException(Util.GetMessage("Order with id {0} not found", id), Util.GetMessage("Order with id {0} not found", id));
                 }
-                return PosOrder;
+                return posOrder;
             });
         }
 

@@ -129,9 +129,9 @@ namespace Quarimex.Pos.Dal.Hibernate
 			{
 				throw new ArgumentNullException("userWallet");
 			}
-			string hql = Resources.NotResetNotSentRefillWalletFromOrderTransactionsQuery;
+			string sql = Resources.NotResetNotSentRefillWalletFromOrderTransactionsQuery;
 
-			return Convert.ToInt32(session.CreateSQLQuery(hql)
+			return Convert.ToInt32(session.CreateSQLQuery(sql)
 				.SetGuid("guestId", userWallet.GuestId)
 				.SetGuid("walletId", userWallet.WalletId)
 				.UniqueResult());
