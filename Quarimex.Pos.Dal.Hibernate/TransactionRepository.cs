@@ -456,14 +456,12 @@ namespace Quarimex.Pos.Dal.Hibernate
 				.Where(transaction => transaction.Guest == guest)
 				.Select(r => r.ParentTransaction.Id);
 
-			var transactions = QueryOver.Of<RefillWalletFromOrderTransaction>()
+			return QueryOver.Of<RefillWalletFromOrderTransaction>()
 				.Where(transaction => transaction.Guest == guest)
 				.Where(Restrictions.Eq(OrderIdProperty, orderId))
 				.WithSubquery.WhereProperty(r => r.Id).NotIn(cancelTransactionSubQuery)
 				.GetExecutableQueryOver(session)
 				.List<RefillWalletFromOrderTransaction>();
-
-			return transactions;
 		}
 
 
@@ -510,8 +508,7 @@ namespace Quarimex.Pos.Dal.Hibernate
 		private static string BuildPropertyAccess<T>(Expression<Func<T>> alias, string propertyName)
 		{
 			var pathToTransactionActualType = ExpressionProcessor.FindMemberExpression(alias.Body);
-			var propertyPath = $"{pathToTransactionActualType}.{propertyName}";
-			return propertyPath;
+			return $"{pathToTransactionActualType}.{propertyName}";
 		}
 
 		/// <inheritdoc />

@@ -84,8 +84,7 @@ namespace midaRex.Pos.Synchronization.Clients
 				// The body is read before the status check, but a non-success status still throws.
 				var responseMessage = await response.Content.ReadAsStringAsync();
 				response.EnsureSuccessStatusCode();
-				var responseModel = responseMessage.FromJson<string>();
-				return responseModel;
+				return responseMessage.FromJson<string>();
 			}
 			catch (TimeoutException)
 			{
@@ -119,7 +118,7 @@ namespace midaRex.Pos.Synchronization.Clients
 		{
 			if (request == null)
 				throw new ArgumentNullException(nameof(request));
-			var result = this.RequestCommandAndReceiveResult<
+			return this.RequestCommandAndReceiveResult<
 				UniformSynchronizeRequest,
 				UniformSynchronizeResponse>(
 					request,
@@ -129,7 +128,6 @@ namespace midaRex.Pos.Synchronization.Clients
 					this.synchronizeTtl ?? Quarimex.Server.Contracts.Data.Consts.RabbitMq.DefaultSynchronizeTtl,
 					Quarimex.Server.Contracts.Data.Consts.RabbitMq.SynchronizeQueueDurable,
 					RabbitMqUtils.ResponseQueueArgs(Quarimex.Server.Contracts.Data.Consts.RabbitMq.DefaultSynchronizeResponseQueueExpires));
-			return result;
 		}
 
 		/// <summary>
@@ -139,7 +137,7 @@ namespace midaRex.Pos.Synchronization.Clients
 		{
 			if (request == null)
 				throw new ArgumentNullException(nameof(request));
-			var result = this.RequestCommandAndReceiveResult<
+			return this.RequestCommandAndReceiveResult<
 				Quarimex.Server.Contracts.Data.Synchronize.ServerCommands.ServerCommandsRequest,
 				Quarimex.Server.Contracts.Data.Synchronize.ServerCommands.ServerCommandsResponse>(
 					request,
@@ -149,7 +147,6 @@ namespace midaRex.Pos.Synchronization.Clients
 					Quarimex.Server.Contracts.Data.Consts.RabbitMq.DefaultGetCommandsTtl,
 					Quarimex.Server.Contracts.Data.Consts.RabbitMq.GetCommandsQueueDurable,
 					RabbitMqUtils.ResponseQueueArgs(Quarimex.Server.Contracts.Data.Consts.RabbitMq.DefaultGetCommandsResponseQueueExpires));
-			return result;
 		}
 
 		/// <summary>

@@ -26,9 +26,8 @@ namespace midaRex.Pos.Synchronization.Services
         public UploadedDatabase Upload(UploadDatabaseParameters commandParameters)
         {
             var filesToUpload = PrepareData(commandParameters.UploadOrders);
-            var result = new UploadedDatabase(CloudUploadHelper.Upload(filesToUpload, commandParameters.UploadPath,
+            return new UploadedDatabase(CloudUploadHelper.Upload(filesToUpload, commandParameters.UploadPath,
                 commandParameters.HttpHeaders));
-            return result;
         }
 
         /// <summary>

@@ -30,8 +30,7 @@ namespace midaRex.Pos.Synchronization.Services
                 throw new LogFileUploadException(msg);
             }
             
-            var result = new UploadedLogs(CloudUploadHelper.Upload(filesToUpload, commandParameters.UploadPath, commandParameters.HttpHeaders));
-            return result;
+            return new UploadedLogs(CloudUploadHelper.Upload(filesToUpload, commandParameters.UploadPath, commandParameters.HttpHeaders));
         }
 
         /// <summary>
