@@ -144,7 +144,7 @@ namespace midaRex.Pos.Synchronization.Services
                 return sessionManager.CallTransacted(session =>
                 {
                     var resetParameters = (ResetExchangeStateParameters)command.CommandParameters;
-                    Log.WarnFormat("Biz server requested reset exchange state with parameters {0}", (object)resetParameters.ResetType);
+                    Log.WarnFormat("Biz server requested reset exchange state with parameters {0}", resetParameters.ResetType);
 
                     foreach (var exchangeState in Quarimex.Pos.Domain.Repositories.ExchangeState.GetAll(session))
                     {
