@@ -12,7 +12,7 @@ using log4net;
 namespace velvoBex.Net.UpgradeTool.Core.UpgradeEngine
 {
     /// <summary>
-    /// Обновлёлятора данных
+    /// Обновлятор данных
     /// </summary>
     public static class Upgrader
     {

@@ -6,7 +6,7 @@ using velvoBex.Net.UpgradeTool.Core.VersionInfo;
 namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules
 {
     /// <summary>
-    /// Remove battle order entry properties from order (those should be moved to <see cref="Order7"/> class)
+    /// Remove kitchen status properties of order entries from order (those should be moved out of the base order)
     /// </summary>
     internal sealed class R51504ExtractKitchenStatusFromBaseOrder : IUpdateRuleWithCommitInfos
     {

@@ -4,7 +4,7 @@ namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules {
 	/// <summary>
 	/// Exceptoin when Upgrade Rule factory failed to create rule of desired type.
 	/// </summary>
-	/// <seealso cref="UpgradeRuleFactory{TUpdateRule}.CreateUpgradeRule" />
+	/// <seealso cref="UpgradeRulesLoader.CreateUpgradeRule" />
 	internal sealed class UpgradeRuleCreateException : Exception {
 		internal UpgradeRuleCreateException(Type upgradeRuleType, Exception innerException)
 			: base(CreateExceptionMessage(upgradeRuleType), innerException) {
