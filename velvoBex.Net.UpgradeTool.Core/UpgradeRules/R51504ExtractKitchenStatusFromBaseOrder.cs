@@ -72,10 +72,10 @@ namespace velvoBex.Net.UpgradeTool.Core.UpgradeRules
                 processingStatusProperty.Remove();
             }
 
-            var kitchenCommitedTimeProperty = orderEntry.Element(KitchenCookingCompletedTimePropertyName);
-            if (kitchenCommitedTimeProperty != null)
+            var kitchenCookingCompletedTimeProperty = orderEntry.Element(KitchenCookingCompletedTimePropertyName);
+            if (kitchenCookingCompletedTimeProperty != null)
             {
-                kitchenCommitedTimeProperty.Remove();
+                kitchenCookingCompletedTimeProperty.Remove();
             }
         }
     }
