@@ -1,0 +1,9 @@
+namespace Brarovo.Front.Api.V4.Data.Assortment
+{
+	public interface IProductGroup : System.Runtime.Serialization.ISerializable, V4.Data.Common.IEntity
+	{
+		string Name { get; }
+
+		int MenuIndex { get; }
+	}
+}

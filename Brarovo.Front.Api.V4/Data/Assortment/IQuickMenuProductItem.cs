@@ -1,0 +1,7 @@
+namespace Brarovo.Front.Api.V4.Data.Assortment
+{
+	public interface IQuickMenuProductItem : System.Runtime.Serialization.ISerializable, V4.Data.Assortment.IQuickMenuItem
+	{
+		IProduct Product { get; }
+	}
+}
