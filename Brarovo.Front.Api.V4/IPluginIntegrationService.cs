@@ -4,24 +4,6 @@ using System.Collections.Generic;
 namespace Brarovo.Front.Api.V4
 {
 	/// <summary>
-	/// Per-payment storage handed to external payment processing. It holds report details and an
-	/// opaque rollback string.
-	/// </summary>
-	public interface IPaymentDataContext
-	{
-		/// <summary>
-		/// The card number and type passed here are recorded for reports only.
-		/// </summary>
-		void SetInfoForReports(string cardNumber, string cardType);
-		/// <summary>
-		/// The string is stored as given and read back by GetRollbackData. Its format belongs to
-		/// the processor that writes it.
-		/// </summary>
-		void SetRollbackData(string serializedData);
-		string GetRollbackData();
-	}
-
-	/// <summary>
 	/// Host services for a plugin: storage paths, UI buttons and settings.
 	/// </summary>
 	public interface IPluginIntegrationService
@@ -43,13 +25,5 @@ namespace Brarovo.Front.Api.V4
 		/// </summary>
 		void UpdatePluginSettings(List<Data.Settings.IPluginSettings> updatedSettings);
 		Guid GetPaymentProcessorSettingsKey(IExternalPaymentProcessor processor);
-	}
-
-	/// <summary>
-	/// Prints a ready-made ReceiptSlip.
-	/// </summary>
-	public interface IReceiptPrinter
-	{
-		void Print(Brarovo.Front.Api.V4.Data.Cheques.ReceiptSlip slip);
 	}
 }
