@@ -56,8 +56,7 @@ namespace Brarovo.Front.Api.V4.Data.Settings
         /// </summary>
         public TSetting TryGetSetting<TSetting>(string key) where TSetting : class, ISetting
         {
-            var setting = settings.SingleOrDefault(s => s.Key == key) as TSetting;
-            return setting;
+            return settings.SingleOrDefault(s => s.Key == key) as TSetting;
         }
 
         public IList<ISetting> GetSettings()
