@@ -87,7 +87,6 @@ namespace Brarovo.Front.Api.Host
             }
             privateBinPath = privateBinPath + ";";
 
-            string configPath;
             AppDomainSetup setup = new AppDomainSetup
             {
                 PrivateBinPath = privateBinPath,
@@ -99,8 +98,7 @@ namespace Brarovo.Front.Api.Host
                 ConfigurationManager.OpenExeConfiguration(hostSetup.AssemblyPath);
             if (config.HasFile)
             {
-                configPath = config.FilePath;
-                setup.ConfigurationFile = configPath;
+                setup.ConfigurationFile = config.FilePath;
             }
 
             return setup;

@@ -195,8 +195,7 @@ namespace Brarovo.Front.Api.Host
 
 	              try
 		              {
-		                  var obj = Activator.CreateInstanceFrom(assemblyPath, className);
-		                  return (IDisposable) obj.Unwrap();
+		                  return (IDisposable) Activator.CreateInstanceFrom(assemblyPath, className).Unwrap();
 		              }
 		              catch (TargetInvocationException e)
 		              {
