@@ -43,7 +43,7 @@ namespace Brarovo.Front.Api.Host.Logging
 
         public void InfoFormat(string format, params object[] args)
         {
-            Info(string.Format(format, (args)));
+            Info(string.Format(format, args));
         }
 
         public void Warn(string message)
@@ -68,7 +68,7 @@ namespace Brarovo.Front.Api.Host.Logging
 
         public void WarnFormat(string format, params object[] args)
         {
-            Warn(string.Format(format, (args)));
+            Warn(string.Format(format, args));
         }
 
         public void Error(string message)
@@ -104,7 +104,7 @@ namespace Brarovo.Front.Api.Host.Logging
 
         public void ErrorFormat(string format, params object[] args)
         {
-            Error(string.Format(format, (args)));
+            Error(string.Format(format, args));
         }
 
         #endregion
