@@ -22,7 +22,7 @@ namespace Brarovo.Front.Api.Host
 		
 		public static void ForceShutdownIn(TimeSpan timeout)
         {
-            hangTimer = new Timer(OnHangDetected, null, timeout, TimeSpan.FromMilliseconds(-1));
+            hangTimer = new Timer(OnHangDetected, null, timeout, Timeout.InfiniteTimeSpan);
         }
 
         private static void OnHangDetected(object state)
